@@ -1,0 +1,142 @@
+using CuteTennis1.Objects;
+using CuteTennis1.Displays;
+using CuteTennis1.Players;
+using CuteTennis1.Sounds;
+
+
+namespace CuteTennis1.Games
+{
+	/// <summary>
+	/// Summary description for Practice.
+	/// </summary>
+	/// 
+	public class Practice:Game
+	{
+		private Machine machine;
+		private bool pointMade;
+
+
+		public Practice()
+		{
+			
+		}
+
+		/// <summary>
+		/// These fields hide the Game fields of the same name; Game code reading serveZone or
+		/// aimZone still sees the base arrays.
+		/// </summary>
+		public ZoneOnTerrain[] serveZone={new ZoneOnTerrain(
+							      new PosOnTerrain(5.485,11.885),
+							      new PosOnTerrain(9.59875,18.284615384615385)
+					      ),
+						      new ZoneOnTerrain(
+							      new PosOnTerrain(1.37125,5.485384615384616),
+							      new PosOnTerrain(5.485,11.885)
+					      )};
+		public ZoneOnTerrain[] aimZone={new ZoneOnTerrain(
+							     new PosOnTerrain(1.37125,11.885),
+							     new PosOnTerrain(9.59875,23.77)
+					     ),
+						     new ZoneOnTerrain(
+							     new PosOnTerrain(1.37125,0),
+							     new PosOnTerrain(9.59875,11.885)
+					     )};
+
+		public void readyMachineToServe()
+		{
+			// Resets pointMade so the next landing can score again; without it a rally after the
+			// first point would never count.
+			pointMade=false;
+			machine.serve(ball);
+		}
+
+		
+		public override void doTurn()
+		{
+			if(paused)return;
+
+			foreach(Dirt dirt in dirts)
+			{
+				if(dirt.doTurnAndAskDelete(frames))
+					dirtsToRemove.Add(dirt);
+			}
+
+			foreach(Dirt dirt in dirtsToRemove)
+			{
+				dirts.Remove(dirt);
+			}
+			dirtsToRemove.Clear();
+
+			ball.doTurn();
+
+			// First bounce: a landing outside the aim zone of the hitter's half is a fault; a
+			// landing inside scores only when the local player hit it.
+			if(ball.hitTheGround==1)
+			{
+				if(!pointMade)
+				{
+					if(!aimZone[(int)(byte)ball.lastHiyBy.position].contains(ball.lastHitTheGroundAt))
+					{
+						pointSys.playerFault(ball.lastHiyBy);
+						pointMade=true;
+					}
+					else if(ball.lastHiyBy==curPlayer)
+					{
+						cheeringUntil=frames+(int)(30*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
+						MainForm.soundPlayer.play(Sounds.Sounds.cheering);
+						pointSys.playerScore(ball.lastHiyBy);
+						pointMade=true;
+					}
+				}
+			}
+			else if(ball.hitTheGround==2)
+			{
+				if(!pointMade)
+				{
+					// A second bounce from a machine ball means the local player missed it, and
+					// the point goes to the machine's last hit.
+					if(ball.lastHiyBy!=curPlayer)
+					{
+						cheeringUntil=frames+(int)(30*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
+						MainForm.soundPlayer.play(Sounds.Sounds.cheering);
+						pointSys.playerScore(ball.lastHiyBy);
+					}
+				}
+				readyMachineToServe();
+			}
+
+
+			for(int i=0;i<players.Length;i++)
+			{
+				players[i].doTurn();
+
+				// During the waiting period players still move but cannot hit.
+				if(frames<=waitTo)
+					continue;
+				if(players[i] is Machine)
+					continue;
+				// A local player hits only while swinging or serving; the machine never hits here.
+				if(players[i] is Local && !players[i].hitting && !players[i].serving)
+					continue;
+				// Stops the same player hitting the ball twice in a row.
+				if(ball.lastHiyBy==players[i])
+					continue;
+
+				Player.HitTypes hitType=players[i].tryToHitBall(ball);
+				if(hitType!=Player.HitTypes.none)
+				{
+					players[i].hit(ball,hitType);
+					for(int j=0;j<players.Length;j++)
+					{
+						if(i==j)continue;
+						players[j].reactToHit(players[i],ball);
+					}
+				}
+			}
+			frames++;
+			
+
+		}
+
+	}
+}

@@ -1,0 +1,258 @@
+using System;
+using CuteTennis1.Objects;
+using CuteTennis1.Displays;
+using CuteTennis1.Players;
+using CuteTennis1.Balls;
+using CuteTennis1.Sounds;
+
+namespace CuteTennis1.Games
+{
+	/// <summary>
+	/// Summary description for Single.
+	/// </summary>
+	///
+	public partial class Single:Game
+	{
+		private Player nextServer=null;
+
+		public delegate void GameEvent(Player player);
+
+		public event GameEvent won;
+
+		private PosOnTerrain[] posServing={new PosOnTerrain(1.8283333333333334,-2.377),
+							  new PosOnTerrain(9.141666666666667,26.147)};
+		private PosOnTerrain[] posWaitingForService={new PosOnTerrain(1.8283333333333334,2.377),
+								    new PosOnTerrain(9.141666666666667,21.393)};
+		private PosOnTerrain[] posBeforeMatchStart={new PosOnTerrain(1.8283333333333334,2.377),
+								  new PosOnTerrain(9.141666666666667,21.393)};
+
+		public Single(Human p1,Human p2,Display display,int gamesPerSet,int setsPerMatch)
+		{	
+			if(p1 is Local)
+				curPlayer=(Local)p1;
+			players=new Human[] {p1,p2};
+			for(int i=0;i<players.Length;i++)
+			{
+				players[i].game=this;
+			}
+			ball=new Ball();
+			ball.game=this;
+			setLimits(display);
+
+			pointSys=new PointSystem.Complex(players,gamesPerSet,setsPerMatch);
+
+			for(int i=0;i<players.Length;i++)
+			{
+				// Each player starts on the spot for its half, chosen by its position enum; the
+				// destination is set to that spot so it does not walk off.
+				players[i].posOnTerrain=posBeforeMatchStart[(int)(byte)players[i].position];
+				((Human)players[i]).destination=players[i].posOnTerrain;
+			}
+
+			// p1 always serves first, without the instant placement.
+			changeServer((Player)p1,false);
+		}
+
+
+		public override void doTurn()
+		{
+			if(paused)return;
+
+			foreach(Dirt dirt in dirts)
+			{
+				if(dirt.doTurnAndAskDelete(frames))
+					dirtsToRemove.Add(dirt);
+			}
+
+			foreach(Dirt dirt in dirtsToRemove)
+			{
+				dirts.Remove(dirt);
+			}
+			dirtsToRemove.Clear();
+
+	
+			ball.doTurn();
+
+			
+
+			// Scoring runs only after the wait has passed, so a landed ball is not scored again
+			// while players reset.
+			if(frames>waitTo)
+			{
+				PointSystem.Base.ScoringEvents scored=PointSystem.Base.ScoringEvents.none;
+
+				// Net ball: a first-hit touch counts as a failed serve, any other as a fault, but
+				// the event is then forced to net so the net panel shows.
+				if(ball.hitTheNet)
+				{
+					if(ball.hitted==1)
+						scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHiyBy);//fault
+					else
+						scored=pointSys.playerFault(ball.lastHiyBy);//net
+
+					scored=PointSystem.Base.ScoringEvents.net;
+				}
+				else if(ball.hitTheGround==1)
+				{
+					// hitted==1 means the serve is still in flight; it must land in the service
+					// box for the server's half.
+					if(ball.hitted==1)
+					{
+						if(!serveZone[(int)(byte)ball.lastHiyBy.position].contains(ball.lastHitTheGroundAt))
+							scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHiyBy);//fault
+					}
+					else if(ball.hitted>1 && !aimZone[(int)(byte)ball.lastHiyBy.position].contains(ball.lastHitTheGroundAt))
+						scored=pointSys.playerFault(ball.lastHiyBy);//out
+				}
+				else if(ball.hitTheGround>=2)
+				{
+					// A second bounce gives the point to the last hitter; if only the serve was
+					// hit it is shown as an ace.
+					scored=pointSys.playerScore(ball.lastHiyBy);
+					if(ball.hitted==1)
+					{
+						scored=PointSystem.Base.ScoringEvents.ace;
+					}
+				}
+
+				// A set winner also triggers the cheer, even if this frame produced no scoring
+				// event.
+				if(scored!=PointSystem.Base.ScoringEvents.none || pointSys.winner!=null)
+				{
+					// Cheer lasts 30 to 39 frames: 30 times 1 to 1.3.
+					cheeringUntil=frames+(int)(30*(1+diffApplauseTimeNormal*MainForm.random.NextDouble()));
+					MainForm.soundPlayer.play(Sounds.Sounds.cheering);
+					if(pointSys.winner!=null)
+					{
+						won(pointSys.winner);
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.fault)
+					{
+						readyPlayerToServe(nextServer,false);
+						panelToShow=Images.planelsInd.fault;
+						showPanelUntil=frames+30;
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.ace)
+					{
+						readyPlayerToServe(nextServer,false);
+						panelToShow=Images.planelsInd.ace;
+						showPanelUntil=frames+30;
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.net)
+					{
+						readyPlayerToServe(nextServer,false);
+						panelToShow=Images.planelsInd.net;
+						showPanelUntil=frames+30;
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.scored)
+					{
+						readyPlayerToServe(nextServer,false);
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.winGame)
+					{
+						changeServer();
+						panelToShow=Images.planelsInd.game;
+						showPanelUntil=frames+30;
+						showScoreUntil=frames+90;
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.winSet)
+					{
+						changeServer();
+						panelToShow=Images.planelsInd.Set;
+						showPanelUntil=frames+30;
+						showScoreUntil=frames+150;
+					}
+					else if(scored==PointSystem.Base.ScoringEvents.winMatch)
+					{
+						changeServer();
+						panelToShow=Images.planelsInd.match;
+						showPanelUntil=frames+30;
+						showScoreUntil=frames+150;
+					}
+				}
+			}
+			else if(waitTo==frames)//será agora
+			{
+				if(isOnServePosition(nextServer))
+				{
+					nextServer.serve(ball);
+				}
+				else
+					waitTo++;//hold
+			}
+						
+	
+			for(int i=0;i<players.Length;i++)
+			{
+				players[i].doTurn();
+
+				if(frames<=waitTo)continue;
+				// Only swinging or serving players may hit, and never twice in a row.
+				if(players[i].hitting || players[i].serving)
+				{
+					if(ball.lastHiyBy==players[i])
+						continue;
+					Player.HitTypes hitType=players[i].tryToHitBall(ball);
+					if(hitType!=Player.HitTypes.none)
+					{
+						players[i].hit(ball,hitType);
+						for(int j=0;j<players.Length;j++)
+						{
+							if(i==j)continue;
+							players[j].reactToHit(players[i],ball);
+						}
+					}
+				}
+			}
+			frames++;
+			
+		}
+
+
+		public void changeServer()
+		{
+			((PointSystem.Complex)pointSys).beginServeTurn(otherPlayerThan(nextServer));
+			readyPlayerToServe(otherPlayerThan(nextServer),false);
+		}
+
+		public void changeServer(Player server,bool instant)
+		{
+			((PointSystem.Complex)pointSys).beginServeTurn(server);
+			readyPlayerToServe(server,instant);
+		}
+
+		/// <summary>
+		/// With two players this returns the other one; null only if every entry equals player.
+		/// </summary>
+		public Player otherPlayerThan(Player player)
+		{
+			for(int i=0;i<players.Length;i++)
+			{
+				if(players[i]!=player)
+					return players[i];
+			}
+			return null;
+		}
+
+		private bool isOnServePosition(Player player)
+		{
+			if(player==nextServer)
+			{
+				// Exact double equality: the server must sit precisely on the spot for its half,
+				// so movement has to snap to it.
+				if(posServing[(int)player.position].x==player.posOnTerrain.x &&
+					posServing[(int)player.position].y==player.posOnTerrain.y)
+					return true;
+			}
+			else
+			{
+				if(posWaitingForService[(int)player.position].x==player.posOnTerrain.x &&
+					posWaitingForService[(int)player.position].y==player.posOnTerrain.y)
+					return true;
+			}
+		
+			return false;
+		}
+
+	}
+}

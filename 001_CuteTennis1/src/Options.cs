@@ -1,0 +1,56 @@
+using OpenNETCF.Win32;
+
+namespace CuteTennis1{
+	public class Options {
+		const string cuteTennisKeyPath = "\\SOFTWARE\\CuteTennis\\";		
+		
+		public bool soundsOn;
+		public bool easyTrophy, mediumTrophy, hardTrophy;
+		
+		public byte keyHit, keySlice, keyLob,
+			keyUp, keyDown, keyLeft, keyRight;
+		
+		public Options() {}
+		
+		public static Options load() {
+			// CreateSubKey opens the key, creating it on first run, so the reads below fall back
+			// to their defaults.
+			RegistryKey key = OpenNETCF.Win32.Registry.CurrentUser.CreateSubKey(cuteTennisKeyPath);
+			Options o = new Options();
+			o.soundsOn = ((int)key.GetValue("sounds", 1) == 1);
+			// Trophy bitmask: 1 easy, 2 medium, 4 hard. For example, 5 means easy and hard.
+			int trophies = (int)key.GetValue("trophies", 0);
+			o.easyTrophy = ((trophies & 1) == 1);
+			o.mediumTrophy = ((trophies & 2) == 2);
+			o.hardTrophy = ((trophies & 4) == 4);
+			// Key bindings are stored as byte-sized key codes. Defaults 37–40 are the arrow-key
+			// codes left, up, right and down.
+			o.keyHit = (byte)key.GetValue("keyHit", (byte)134);
+			o.keySlice = (byte)key.GetValue("keySlice", (byte)193);
+			o.keyLob = (byte)key.GetValue("keyLob", (byte)194);
+			o.keyUp = (byte)key.GetValue("keyUp", (byte)38);
+			o.keyDown = (byte)key.GetValue("keyDown", (byte)40);
+			o.keyLeft = (byte)key.GetValue("keyLeft", (byte)37);
+			o.keyRight = (byte)key.GetValue("keyRight", (byte)39);
+			return o;
+		}
+		
+		public bool save() {
+			try {
+				RegistryKey key = OpenNETCF.Win32.Registry.CurrentUser.CreateSubKey(cuteTennisKeyPath);
+				key.SetValue("sounds", (soundsOn ? 1 : 0));
+				// Packs the trophies into the same bitmask that load reads back.
+				key.SetValue("trophies", ((easyTrophy ? 1 : 0) | (mediumTrophy ? 2 : 0) | (hardTrophy ? 4 : 0)));
+				key.SetValue("keyHit", (byte)keyHit);
+				key.SetValue("keySlice", (byte)keySlice);
+				key.SetValue("keyLob", (byte)keyLob);
+				key.SetValue("keyUp", (byte)keyUp);
+				key.SetValue("keyDown", (byte)keyDown);
+				key.SetValue("keyLeft", (byte)keyLeft);
+				key.SetValue("keyRight", (byte)keyRight);			
+				return true;
+			}
+			catch {return false;}
+		}
+	}
+}

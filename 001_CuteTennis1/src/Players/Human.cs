@@ -1,0 +1,148 @@
+using System;
+using CuteTennis1.Displays;
+using CuteTennis1.Games;
+using CuteTennis1.Balls;
+using CuteTennis1.Objects;
+
+namespace CuteTennis1.Players {
+	//HUMAN
+	public class Human: Player {
+		public enum Characters: byte { bullet, cheeky }
+		
+		public enum State: byte { runningRight, runningLeft, waiting, hittingTop, hittingRight, hittingLeft,
+			diveHittingRight, diveHittingLeft, serving, totp1
+		}
+		
+		public Display.Image sprites; public Display.Rectangle[] imageRectangles;
+		public Display.Point[] characterSpritesCenter;
+		public Characters character; public int hitPower, hitAccuracy;
+		
+		//for runback
+		public const double movePerFrame = 0.2;
+		public double runningSpeed = 6.0;
+		public PosOnTerrain destination;
+		public State activeState, passiveState;
+		
+		/// <summary>
+		/// While game.frames is below inStateUntil the player shows activeState (a hit or serve);
+		/// after it, passiveState (running or waiting). framesOnState picks the animation frame.
+		/// </summary>
+		public long inStateUntil = -1, framesOnState = 10;
+
+		/// <summary>
+		/// Indexed [position][state][frame]. The inner arrays follow the State enum order, so a new
+		/// state needs an entry in both position tables.
+		/// </summary>
+		public int[][][] stateSprites = new int[][][] {
+			new int[][] {//sprite left
+				new int[] {9, 10}, new int[] {11, 12}, new int[] {25, 25, 24, 24, 26, 26, 24, 24}, new int[] {0, 1, 2}, new int[] {6, 7, 8}, new int[] {16, 17, 18},
+				new int[] {20}, new int[] {19}, new int[] {0, 1, 1, 1, 1, 2}
+			},
+			new int[][] {//sprite right
+				new int[] {9, 10}, new int[] {11, 12}, new int[] {28, 28, 27, 27, 29, 29, 27, 27}, new int[] {3, 4, 5}, new int[] {21, 22, 23}, new int[] {13, 14, 15},
+				new int[] {20}, new int[] {19}, new int[] {3, 4, 4, 4, 4, 5},
+			},
+		};
+		
+		public Human() {}
+		public Human(Characters character, Orientation position) {
+			this.character = character; this.position = position; destination = posOnTerrain;
+			sprites = Images.characterSprites[(byte)character];
+			head = Images.characterPic[(byte)character];
+			imageRectangles = Images.characterSpritesRect[(byte)character];
+			characterSpritesCenter = Images.characterSpritesCenter[(byte)character];
+			// Random start frame so that players do not animate in lockstep.
+			framesOnState = MainForm.random.Next(15);
+		}
+		
+		private int currentSprite {
+			get {
+				// Each sprite index is held for 5 frames and the sequence loops. With 3 sprites,
+				// framesOnState 12 gives 12/5 = 2, so the third sprite.
+				return stateSprites[(byte)position][(byte)state][(int)((framesOnState / 5) % stateSprites[(byte)position][(byte)state].Length)];
+			}
+		}
+		
+		public State state {
+			get {
+				if(game.frames < inStateUntil) {
+					return activeState;
+				}
+				return passiveState;
+			}
+		}
+		
+		public override void draw(Display display) {
+			int sprite = currentSprite; Display.Point at = game.getPosOnDisplay(display, posOnTerrain);
+			display.drawImage(sprites, at.X - characterSpritesCenter[sprite].X, at.Y - characterSpritesCenter[sprite].Y,
+				imageRectangles[sprite]);
+		}
+		
+		public override void doTurn() {
+			if(canMove && (destination.x != posOnTerrain.x || destination.y != posOnTerrain.y)) {//run towards destination
+				if(posOnTerrain.x > destination.x)
+					passiveState = State.runningLeft;
+				else
+					passiveState = State.runningRight;
+				// Steps a fixed movePerFrame along the straight line to the destination.
+				// runningSpeed is not used here.
+				double angle = Math.Atan2(destination.y - posOnTerrain.y, destination.x - posOnTerrain.x);
+				double distToDest = Math.Sqrt(Math.Pow(destination.x - posOnTerrain.x, 2) + Math.Pow(destination.y - posOnTerrain.y, 2));
+				//move at 'movePerFrame'
+				if(distToDest < movePerFrame) {
+					posOnTerrain = destination;
+				}
+				else {
+					posOnTerrain.x += Math.Cos(angle) * movePerFrame; posOnTerrain.y += Math.Sin(angle) * movePerFrame;
+				}
+				game.dirts.Add(new Objects.Dirt(MainForm.display, this));
+			}
+			else passiveState = State.waiting;
+			framesOnState++;
+		}
+		
+		public override void hit(Ball ball, HitTypes type) {
+			serving = false;
+			// A new swing starts only after the current one has ended. The ball is still passed to
+			// playerHit either way.
+			if(game.frames > inStateUntil) {//only if not already hitting
+				HitTypes hitwhat = tryToHitBall(game.ball.futureBall);
+				if(hitwhat != HitTypes.none) {
+					hitting = true;
+					switch(hitwhat) {
+						case HitTypes.top: activeState = State.hittingTop; break;
+						case HitTypes.left: activeState = State.hittingLeft; break;
+						case HitTypes.right: activeState = State.hittingRight; break;
+						case HitTypes.diveLeft: activeState = State.diveHittingLeft; break;
+						case HitTypes.diveRight: activeState = State.diveHittingRight; break;
+					}
+					// Starting at 5 skips the first sprite of the swing (5/5 = 1) for the 10
+					// frames the swing lasts.
+					framesOnState = 5;
+					inStateUntil = game.frames + 10;
+				}
+			}
+			ball.playerHit(this, type);
+		}
+		
+		public override void serve(Ball ball) {
+			hitting = true; serving = true;
+			activeState = State.serving; framesOnState = 0;
+			// Serve lasts one full pass of the serving animation: 5 frames per sprite, with 6
+			// sprites giving 30 frames. Table 0 is used, and both tables have the same length.
+			inStateUntil = game.frames + 5 * stateSprites[0][(byte)activeState].Length;
+			//give some time to throw ball up
+			ball.playerPreServe(this);
+		}
+		
+		public override void reactToHit(Player hitter, Ball ball) {
+			base.reactToHit(hitter, ball);
+		}
+
+		/// <summary>
+		/// The player cannot move during a hit or serve, or until serving is cleared by the next
+		/// hit.
+		/// </summary>
+		public bool canMove {get {return (game.frames >= inStateUntil) && !serving;}}
+	}
+}

@@ -1,0 +1,12 @@
+namespace pfNet
+{
+    /// <summary>
+    /// Has only an empty constructor.
+    /// </summary>
+    public class PocketPC
+    {
+        public PocketPC()
+        {
+        }
+    }
+}
