@@ -38,7 +38,7 @@ namespace CuteTennis1
 		public const int framesPerSprite = 5;
 		public const int framesInAdvance = 7;
 		
-		public static string appPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetName().CodeBase);
+		public static string appPath = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location);
 		public static Random random = new Random();
 		Backs.Back back;
 		public static Displays.Display display;
@@ -65,6 +65,10 @@ namespace CuteTennis1
 		{
 			Text = "Cute Tennis";
 			WindowState = System.Windows.Forms.FormWindowState.Maximized;
+			// The handheld maximizes at once and without borders; here the size is set before the
+			// layout reads ClientSize.
+			FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
+			Size = Screen.PrimaryScreen.Bounds.Size;
 			
 			state = State.splash;
 			
@@ -84,14 +88,14 @@ namespace CuteTennis1
 		}
 
 
-		protected override void OnLoad(EventArgs e)
+		protected override void OnShown(EventArgs e)
 		{
 			registration = new Registration();
 			// With an expired trial the whole setup and menu loop are skipped and the form closes
 			// at once.
 			if(registration.state != Registration.State.expiredTrial)
 			{
-				base.OnLoad(e);
+				base.OnShown(e);
 			
 				display.beginDraw();
 				back.draw(display);

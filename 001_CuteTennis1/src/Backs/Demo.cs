@@ -1,4 +1,3 @@
-using CuteTennis1.Grounds;
 using CuteTennis1.Games;
 using CuteTennis1.Displays;
 using CuteTennis1.Objects;

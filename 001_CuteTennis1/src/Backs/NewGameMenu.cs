@@ -1,5 +1,4 @@
 using CuteTennis1.Displays;
-using CuteTennis1.Minds;
 
 namespace CuteTennis1.Backs {
     /// <summary>
@@ -20,7 +19,7 @@ namespace CuteTennis1.Backs {
         
         public override void draw(Display display) {
 			// The background chosen depends on the registration state.
-			if (MainForm.registration.state == Registrations.State.full)
+			if (MainForm.registration.state == Registration.State.registered)
 				display.drawImage(Images.newGameBack, 0, 0);
 			else
 				display.drawImage(Images.newGameBackLimited, 0, 0);

@@ -1,5 +1,4 @@
 using CuteTennis1.Displays;
-using CuteTennis1.Grounds;
 
 namespace CuteTennis1.Backs {
 	/// <summary>

@@ -3,8 +3,6 @@ using CuteTennis1.Games;
 using CuteTennis1.Objects;
 using CuteTennis1.Players;
 using CuteTennis1.PointSystem;
-using CuteTennis1.Grounds;
-using CuteTennis1.Minds;
 
 namespace CuteTennis1.Backs {
     /// <summary>

@@ -1,5 +1,6 @@
 using System;
 using CuteTennis1.Displays;
+using CuteTennis1.Games;
 using CuteTennis1.Objects;
 using CuteTennis1.Players;
 
@@ -103,6 +104,73 @@ namespace CuteTennis1.Balls {
             setMoves(angle, speedHor,
                 speedVer);
             this.aimedAt = aim;
+        }
+
+        public const double gravity = 9.8;
+        /// <summary>
+        /// Share of the vertical speed a bounce keeps; below minBounceSpeed the ball rolls.
+        /// </summary>
+        private const double bounceKeeps = 0.6, minBounceSpeed = 1;
+
+        /// <summary>
+        /// Moves the ball one frame, then puts futureBall where the ball will be
+        /// MainForm.framesInAdvance frames from now.
+        /// </summary>
+        public void doTurn() {
+            speedZ = move(speedZ, true);
+            if (futureBall != null) {
+                futureBall.posOnTerrain = posOnTerrain;
+                futureBall.altitude = altitude;
+                // The future ball reads its speeds from this ball, so its vertical speed is kept
+                // here while it moves ahead.
+                double futureSpeedZ = speedZ;
+                for (int i = 0; i < MainForm.framesInAdvance; i++)
+                    futureSpeedZ = futureBall.move(futureSpeedZ, false);
+            }
+        }
+
+        /// <summary>
+        /// One frame of flight with vertical speed vz, returned as gravity and bounces leave it;
+        /// only the real ball kicks up dirt and plays the rebound.
+        /// </summary>
+        private double move(double vz, bool real) {
+            double dt = 1d / MainForm.wantedFramesPerSec;
+            PosOnTerrain from = posOnTerrain;
+            double fromAltitude = altitude;
+            posOnTerrain.x += speedX * dt;
+            posOnTerrain.y += speedY * dt;
+            if (altitude > 0 || vz > 0) {
+                altitude += vz * dt;
+                vz -= gravity * dt;
+            }
+            double netY = Game.terrainHeight / 2;
+            if ((from.y < netY) != (posOnTerrain.y < netY)) {
+                // Where the ball crosses the net line; the net sags from the sides to the middle.
+                double f = (netY - from.y) / (posOnTerrain.y - from.y);
+                double x = from.x + f * (posOnTerrain.x - from.x);
+                double z = fromAltitude + f * (altitude - fromAltitude);
+                double fromCenter = Math.Abs(x - Game.terrainWidth / 2) / (Game.terrainWidth / 2);
+                if (fromCenter <= 1 && z < Game.netHeightCenter + (Game.netHeightSides - Game.netHeightCenter) * fromCenter) {
+                    hitTheNet = true;
+                    posOnTerrain = new PosOnTerrain(x, from.y < netY ? netY - 0.05 : netY + 0.05);
+                    altitude = z;
+                    speedX = 0;
+                    speedY = 0;
+                }
+            }
+            if (altitude <= 0 && vz < 0) {
+                altitude = 0;
+                vz = -vz * bounceKeeps;
+                if (vz < minBounceSpeed) vz = 0;
+                hitTheGround++;
+                lastHitTheGroundAt = posOnTerrain;
+                if (real) {
+                    for (int i = 0; i < dirtNbr; i++)
+                        game.dirts.Add(new Dirt(MainForm.display, this));
+                    MainForm.soundPlayer.play(CuteTennis1.Sounds.Sounds.rebound);
+                }
+            }
+            return vz;
         }
 
         public enum HitType:byte {

@@ -152,6 +152,16 @@ namespace CuteTennis1.Displays {
 
 		public partial class Rectangle : Display.Rectangle {
 			public System.Drawing.Rectangle rect;
+
+			public Rectangle(int x, int y, int width, int height) {
+				this.x = x;
+				this.y = y;
+				this.width = width;
+				this.height = height;
+				rect = new System.Drawing.Rectangle(x, y, width, height);
+			}
+			public Rectangle(int x0, int y0, int x1, int y1, object toBeNull) : this(x0, y0, x1 - x0, y1 - y0) {
+			}
 			
 			public override bool contains(int pX, int pY) {
 				return rect.Contains(pX, pY);

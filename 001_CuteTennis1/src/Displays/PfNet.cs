@@ -10,8 +10,8 @@ namespace CuteTennis1.Displays {
 
 		public PfNet(System.Windows.Forms.Form form) {
 			DisplayParameters displayParams = new DisplayParameters(
-				Orientation.Portrait
-				, SwapEffect.Discard);
+				Orientation.ORIENTATION_NORMAL
+				, SwapEffect.SWAP_DISCARD);
 			display = pfNet.Display.Create(form, displayParams);
 		}
 

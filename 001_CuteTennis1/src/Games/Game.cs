@@ -1,5 +1,4 @@
 using System.Collections;
-using pfNet;
 using CuteTennis1.Objects;
 using CuteTennis1.Displays;
 using CuteTennis1.Balls;

@@ -1,6 +1,7 @@
 using CuteTennis1.Objects;
 using CuteTennis1.Displays;
 using CuteTennis1.Players;
+using CuteTennis1.Balls;
 using CuteTennis1.Sounds;
 
 
@@ -19,6 +20,31 @@ namespace CuteTennis1.Games
 		public Practice()
 		{
 			
+		}
+
+		/// <summary>
+		/// The local player at the middle of the bottom baseline against the ball machine, with
+		/// the points counted one by one.
+		/// </summary>
+		public Practice(Local player, Machine machine, Display display)
+		{
+			curPlayer=player;
+			this.machine=machine;
+			players=new Player[] {player,machine};
+			for(int i=0;i<players.Length;i++)
+			{
+				players[i].game=this;
+			}
+			ball=new Ball();
+			ball.game=this;
+			ball.futureBall=new FutureBall(ball);
+			setLimits(display);
+
+			pointSys=new PointSystem.Simple(players);
+
+			player.posOnTerrain=new PosOnTerrain(terrainWidth/2,terrainHeight);
+			player.destination=player.posOnTerrain;
+			readyMachineToServe();
 		}
 
 		/// <summary>
@@ -123,7 +149,7 @@ namespace CuteTennis1.Games
 					continue;
 
 				Player.HitTypes hitType=players[i].tryToHitBall(ball);
-				if(hitType!=Player.HitTypes.none)
+				if(hitType!=Player.HitTypes.nothing)
 				{
 					players[i].hit(ball,hitType);
 					for(int j=0;j<players.Length;j++)

@@ -37,6 +37,7 @@ namespace CuteTennis1.Games
 			}
 			ball=new Ball();
 			ball.game=this;
+			ball.futureBall=new FutureBall(ball);
 			setLimits(display);
 
 			pointSys=new PointSystem.Complex(players,gamesPerSet,setsPerMatch);
@@ -193,7 +194,7 @@ namespace CuteTennis1.Games
 					if(ball.lastHiyBy==players[i])
 						continue;
 					Player.HitTypes hitType=players[i].tryToHitBall(ball);
-					if(hitType!=Player.HitTypes.none)
+					if(hitType!=Player.HitTypes.nothing)
 					{
 						players[i].hit(ball,hitType);
 						for(int j=0;j<players.Length;j++)
@@ -232,6 +233,29 @@ namespace CuteTennis1.Games
 					return players[i];
 			}
 			return null;
+		}
+
+		/// <summary>
+		/// Sends the server to its serving spot and the other player to wait for the service,
+		/// aims the serve inside the service box and serves once the wait is over.
+		/// </summary>
+		private void readyPlayerToServe(Player server,bool instant)
+		{
+			nextServer=server;
+			Human receiver=(Human)otherPlayerThan(server);
+			((Human)server).destination=posServing[(int)server.position];
+			receiver.destination=posWaitingForService[(int)receiver.position];
+			if(instant)
+			{
+				server.posOnTerrain=((Human)server).destination;
+				receiver.posOnTerrain=receiver.destination;
+			}
+			// Aims away from the edges of the box, as the ball lands a little off its aim.
+			ZoneOnTerrain box=serveZone[(int)(byte)server.position];
+			server.aim=new PosOnTerrain(box.left+box.width*(0.2+0.6*MainForm.random.NextDouble()),
+				box.top+box.height*(0.2+0.6*MainForm.random.NextDouble()));
+			server.nextHitType=Ball.HitType.serve;
+			waitTo=frames+MainForm.wantedFramesPerSec;
 		}
 
 		private bool isOnServePosition(Player player)

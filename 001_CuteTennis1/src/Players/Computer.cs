@@ -1,5 +1,6 @@
 using CuteTennis1.Games;
 using CuteTennis1.Balls;
+using CuteTennis1.Objects;
 
 namespace CuteTennis1.Players {
 	public class Computer: Human {
@@ -41,6 +42,34 @@ namespace CuteTennis1.Players {
 			reactToHitAt = game.frames + framesToReactMin + MainForm.random.Next(framesToReactDiff);
 		}
 		
+		/// <summary>
+		/// While the ball is in play: once it has reacted to the other's hit, runs to where the
+		/// ball will cross its line and swings when the ball comes within reach; after its own
+		/// hit it goes back toward the middle of its baseline.
+		/// </summary>
+		public override void doTurn() {
+			Ball ball = game.ball;
+			if(game.frames > game.waitTo && ball.lastHiyBy == this)
+				goTo(Game.terrainWidth / 2, position == Orientation.top ? 0 : Game.terrainHeight);
+			else if(game.frames > game.waitTo && ball.lastHiyBy != null && game.frames >= reactToHitAt) {
+				// Where the ball will cross this player's line, if it is coming this way.
+				double toX = ball.posOnTerrain.x;
+				double timeToCross = ball.speedY == 0 ? 0 : (posOnTerrain.y - ball.posOnTerrain.y) / ball.speedY;
+				if(timeToCross > 0)
+					toX += ball.speedX * timeToCross;
+				goTo(toX, posOnTerrain.y);
+				if(!hitting && tryToHitBall(ball.futureBall) != HitTypes.nothing) {
+					ZoneOnTerrain zone = game.aimZone[(byte)position];
+					aim = new PosOnTerrain(zone.left + zone.width * MainForm.random.NextDouble(),
+						zone.top + zone.height * (0.25 + 0.5 * MainForm.random.NextDouble()));
+					int stroke = MainForm.random.Next(6);
+					nextHitType = stroke == 0 ? Ball.HitType.lob : stroke == 1 ? Ball.HitType.slice : Ball.HitType.normal;
+					hitting = true;
+				}
+			}
+			base.doTurn();
+		}
+
 		public override void serve(Ball ball) {
 			base.serve(ball);
 		}

@@ -107,7 +107,7 @@ namespace CuteTennis1.Players {
 			// playerHit either way.
 			if(game.frames > inStateUntil) {//only if not already hitting
 				HitTypes hitwhat = tryToHitBall(game.ball.futureBall);
-				if(hitwhat != HitTypes.none) {
+				if(hitwhat != HitTypes.nothing) {
 					hitting = true;
 					switch(hitwhat) {
 						case HitTypes.top: activeState = State.hittingTop; break;
@@ -123,6 +123,14 @@ namespace CuteTennis1.Players {
 				}
 			}
 			ball.playerHit(this, type);
+		}
+		
+		/// <summary>
+		/// Sets the destination to x, y, kept inside this player's move zone.
+		/// </summary>
+		protected void goTo(double x, double y) {
+			ZoneOnTerrain zone = game.moveZone[(byte)position];
+			destination = new PosOnTerrain(Math.Max(zone.left, Math.Min(zone.right, x)), Math.Max(zone.top, Math.Min(zone.bottom, y)));
 		}
 		
 		public override void serve(Ball ball) {

@@ -68,6 +68,49 @@ namespace CuteTennis1.PointSystem {
 			return -1;
 		}
 		
+		/// <summary>
+		/// Love, fifteen, thirty, forty, then the game; at forty all the point gives advantage, and
+		/// a point against advantage goes back to deuce.
+		/// </summary>
+		public override ScoringEvents playerScore(Players.Player player) {
+			int p = getPlayerInd(player), o = 1 - p;
+			concernedPlayer = player;
+			// Every point starts with two serves.
+			serveTryLeft[0] = serveTryLeft[1] = 2;
+			if(points[o] == Points.advantage) {
+				points[o] = Points.forty;
+				return ScoringEvents.scored;
+			}
+			if(points[p] < Points.forty || points[o] == Points.forty && points[p] == Points.forty) {
+				points[p]++;
+				return ScoringEvents.scored;
+			}
+			points[p] = points[o] = Points.love;
+			curGame++;
+			gamesWon[p]++;
+			gamesWonInSets[p][curSet]++;
+			if(gamesWon[p] < gamesInSet)
+				return ScoringEvents.winGame;
+			gamesWon[0] = gamesWon[1] = 0;
+			setsWon[p]++;
+			// With an even number of sets the last one decides a tie.
+			if(setsWon[p] > setsInMatch / 2 || curSet == setsInMatch - 1) {
+				winner = player;
+				return ScoringEvents.winMatch;
+			}
+			curSet++;
+			return ScoringEvents.winSet;
+		}
+
+		/// <summary>
+		/// The first failed serve of a point is a fault; the second loses the point.
+		/// </summary>
+		public ScoringEvents failedServe(Players.Player player) {
+			if(--serveTryLeft[getPlayerInd(player)] > 0)
+				return ScoringEvents.fault;
+			return playerFault(player);
+		}
+		
 		public override ScoringEvents playerFault(Players.Player player) {
 			ScoringEvents e = ScoringEvents.none;
 			for(int i = 0; i < 2; i++) {

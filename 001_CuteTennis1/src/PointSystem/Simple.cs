@@ -10,6 +10,23 @@ namespace CuteTennis1.PointSystem {
 			points = new int[2];
 		}
 
+		public override ScoringEvents playerScore(Player player) {
+			for (int i = 0; i < players.Length; i++)
+				if (players[i] == player)
+					points[i]++;
+			return ScoringEvents.scored;
+		}
+
+		/// <summary>
+		/// A fault gives the point to the other player.
+		/// </summary>
+		public override ScoringEvents playerFault(Player player) {
+			for (int i = 0; i < players.Length; i++)
+				if (players[i] != player)
+					points[i]++;
+			return ScoringEvents.fault;
+		}
+
 		public override void draw(Display display) {
 			for (int i = 0; i < players.Length; i++)
 			{

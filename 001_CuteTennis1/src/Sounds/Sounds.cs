@@ -1,6 +1,6 @@
 using SelvoLin.Sounds;
 
-namespace Sounds {
+namespace CuteTennis1.Sounds {
 	public class Sounds {
 		public static Base.Sound rebound;
 		public static Base.Sound hit;

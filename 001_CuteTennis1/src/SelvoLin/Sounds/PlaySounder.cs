@@ -41,7 +41,7 @@ namespace SelvoLin.Sounds {
 			private byte[] mem;
 			public Sound(string path, bool isFullPath) {
 				if(!isFullPath)
-					path = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\sounds\\" + path;
+					path = System.IO.Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\sounds\\" + path;
 				FileStream fs = new FileStream(path, FileMode.Open);
 				mem = new byte[fs.Length];
 	            fs.Read(mem, 0, (int)fs.Length);

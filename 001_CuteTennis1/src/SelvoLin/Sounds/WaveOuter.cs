@@ -6,7 +6,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using Microsoft.WindowsCE.Forms;
 using CuteTennis1;
-using OpenNETCF.Threading;
 
 namespace SelvoLin.Sounds
 {
@@ -17,6 +16,7 @@ namespace SelvoLin.Sounds
     class WaveOuter: Base
     {
         protected SoundMessageWindow m_msgWindow = null;
+        const uint CALLBACK_WINDOW = 0x00010000;
 
         
 
@@ -81,7 +81,7 @@ namespace SelvoLin.Sounds
             {
                 if (!isFullPath)
                 {
-                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase) + "\\sounds\\" + path;
+                    path = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\sounds\\" + path;
                 }
                 FileStream fs = new FileStream(path, FileMode.Open);
                 mem = new byte[fs.Length];
