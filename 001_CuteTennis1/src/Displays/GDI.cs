@@ -121,7 +121,7 @@ namespace CuteTennis1.Displays {
 		/// here.
 		/// </summary>
 		public override Display.Image loadImage(string name, bool hidePink) {
-			return new GDI.Image(name, new GDI.Color(255, 0, 255));
+			return new GDI.Image("images\\" + name, new GDI.Color(255, 0, 255));
 		}
 
 		public override Display.Color getColor(byte R, byte G, byte B) {
@@ -135,7 +135,8 @@ namespace CuteTennis1.Displays {
 			public Image(string name, GDI.Color transparentColor) {
 				this.useTransparancy = transparentColor!=null;
 				try {
-					image = new Bitmap(MainForm.appPath + "\\" + name);
+					// System.Drawing reads the path as it is, so it gets this system's separators.
+					image = new Bitmap((MainForm.appPath + "\\" + name).Replace('\\', System.IO.Path.DirectorySeparatorChar));
 				} catch {
 					throw new Exception("Unable to load image: " + name);
 				}
