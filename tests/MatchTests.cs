@@ -24,7 +24,10 @@ namespace Tests
 			}
 			Assert.NotNull(winner);
 			Assert.Same(winner, game.pointSys.winner);
-			Assert.Equal(4, ((Complex)game.pointSys).setsWon[winner == game.players[0] ? 0 : 1]);
+			// Four sets of six, or the last one at three all.
+			int[] sets = ((Complex)game.pointSys).setsWon;
+			int w = winner == game.players[0] ? 0 : 1;
+			Assert.True(sets[w] == 4 || sets[w] == 3 && sets[1 - w] == 3, "sets " + sets[0] + "-" + sets[1]);
 			Assert.True(longestRally > 2, "no serve was returned and played back");
 		}
 

@@ -19,14 +19,24 @@ namespace Tests
 			Process.Start("xdotool", "key" + upOrDown + " " + name).WaitForExit();
 		}
 
-		static Local turnsWith(string keyName, int turns)
+		/// <summary>
+		/// A match as MainForm builds it, in play, with the local player at 5, 20.
+		/// </summary>
+		static Single match()
 		{
 			Setup.game();
-			Local local = new Local(Human.Characters.bullet, Player.Orientation.bottom, Game.Difficulty.normal);
-			Single game = new Single(local, new Computer(Human.Characters.cheeky, Player.Orientation.top, Game.Difficulty.normal), MainForm.display, 2, 1);
+			Single game = new Single(new Local(Human.Characters.bullet, Player.Orientation.bottom, Game.Difficulty.normal),
+				new Computer(Human.Characters.cheeky, Player.Orientation.top, Game.Difficulty.normal), MainForm.display, 2, 1);
 			game.back = new CuteTennis1.Backs.Play(game, 0);
-			local.posOnTerrain = local.destination = new PosOnTerrain(5, 20);
+			game.curPlayer.posOnTerrain = game.curPlayer.destination = new PosOnTerrain(5, 20);
 			game.frames = 1000;
+			game.waitTo = 999;
+			return game;
+		}
+
+		static Local turnsWith(string keyName, int turns)
+		{
+			Local local = match().curPlayer;
 			key("down", keyName);
 			try
 			{
@@ -64,13 +74,8 @@ namespace Tests
 		[Fact]
 		public void swingReturnsABallInReach()
 		{
-			Setup.game();
-			Local local = new Local(Human.Characters.bullet, Player.Orientation.bottom, Game.Difficulty.normal);
-			Single game = new Single(local, new Computer(Human.Characters.cheeky, Player.Orientation.top, Game.Difficulty.normal), MainForm.display, 2, 1);
-			game.back = new CuteTennis1.Backs.Play(game, 0);
-			local.posOnTerrain = local.destination = new PosOnTerrain(5, 20);
-			game.frames = 1000;
-			game.waitTo = 999;
+			Single game = match();
+			Local local = game.curPlayer;
 			game.ball.lastHiyBy = game.players[1];
 			game.ball.throwFrom(System.Math.PI / 2, 13, 3, new PosOnTerrain(5, 8), 1);
 			key("down", "Return");

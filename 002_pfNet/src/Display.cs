@@ -59,7 +59,7 @@ namespace pfNet
         }
 
         /// <summary>
-        /// The window handle is found through mouse capture, see WinAPI.GetHWnd.
+        /// The window handle comes from WinAPI.GetHWnd.
         /// </summary>
         public static Display Create(Control ctrl)
         {
@@ -148,13 +148,13 @@ namespace pfNet
         }
 
         /// <summary>
-        /// Updates the whole display; right and bottom are width-1 and height-1, so a 240 by 320
-        /// display gives 0,0,239,319.
+        /// Updates the whole display; right and bottom lie past the last pixel, as in Surface.rect,
+        /// so a 240 by 320 display gives 0,0,240,320.
         /// </summary>
         public void Update()
         {
             // A new native rect is created on every call and no code here destroys it.
-            Rect r = new Rect(0, 0, this.GetWidth() - 1, this.GetHeight() - 1);
+            Rect r = new Rect(0, 0, this.GetWidth(), this.GetHeight());
             Update(r);
         }
 

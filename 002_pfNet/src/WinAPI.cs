@@ -14,10 +14,7 @@ namespace pfNet
         private static extern IntPtr GetCapture();
 
         
-        /// <summary>
-        /// Reads the window handle by turning on mouse capture for the control and reading the
-        /// capture window back.
-        /// </summary>
+        /// <summary>Returns the control's own window handle (an X window under Mono).</summary>
         public static IntPtr GetHWnd(Control ctrl)
         {
             // Saves the current capture owner so it can be put back after the probe.
@@ -28,7 +25,7 @@ namespace pfNet
             ctrl.Capture = false;
             WinAPI.SetCapture(hAddr);
 
-            return hCaptureWnd;
+            return ctrl.Handle;
         }
     }
 }

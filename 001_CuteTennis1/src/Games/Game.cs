@@ -101,6 +101,22 @@ namespace CuteTennis1.Games
 
 		}
 
+		/// <summary>
+		/// Joins the players and a new ball, with its future ball, to this game.
+		/// </summary>
+		protected void join(Player[] players,Display display)
+		{
+			this.players=players;
+			for(int i=0;i<players.Length;i++)
+			{
+				players[i].game=this;
+			}
+			ball=new Ball();
+			ball.game=this;
+			ball.futureBall=new FutureBall(ball);
+			setLimits(display);
+		}
+
 		public void setLimits(Display display)
 		{
 			// These limits use fixed pixel-like values; the display argument is not read.

@@ -1,7 +1,6 @@
 using CuteTennis1.Objects;
 using CuteTennis1.Displays;
 using CuteTennis1.Players;
-using CuteTennis1.Balls;
 using CuteTennis1.Sounds;
 
 
@@ -30,15 +29,7 @@ namespace CuteTennis1.Games
 		{
 			curPlayer=player;
 			this.machine=machine;
-			players=new Player[] {player,machine};
-			for(int i=0;i<players.Length;i++)
-			{
-				players[i].game=this;
-			}
-			ball=new Ball();
-			ball.game=this;
-			ball.futureBall=new FutureBall(ball);
-			setLimits(display);
+			join(new Player[] {player,machine},display);
 
 			pointSys=new PointSystem.Simple(players);
 

@@ -30,15 +30,7 @@ namespace CuteTennis1.Games
 		{	
 			if(p1 is Local)
 				curPlayer=(Local)p1;
-			players=new Human[] {p1,p2};
-			for(int i=0;i<players.Length;i++)
-			{
-				players[i].game=this;
-			}
-			ball=new Ball();
-			ball.game=this;
-			ball.futureBall=new FutureBall(ball);
-			setLimits(display);
+			join(new Human[] {p1,p2},display);
 
 			pointSys=new PointSystem.Complex(players,gamesPerSet,setsPerMatch);
 
