@@ -23,15 +23,16 @@ namespace CuteTennis1{
 			o.easyTrophy = ((trophies & 1) == 1);
 			o.mediumTrophy = ((trophies & 2) == 2);
 			o.hardTrophy = ((trophies & 4) == 4);
-			// Key bindings are stored as byte-sized key codes. Defaults 37–40 are the arrow-key
-			// codes left, up, right and down.
-			o.keyHit = (byte)key.GetValue("keyHit", (byte)134);
-			o.keySlice = (byte)key.GetValue("keySlice", (byte)193);
-			o.keyLob = (byte)key.GetValue("keyLob", (byte)194);
-			o.keyUp = (byte)key.GetValue("keyUp", (byte)38);
-			o.keyDown = (byte)key.GetValue("keyDown", (byte)40);
-			o.keyLeft = (byte)key.GetValue("keyLeft", (byte)37);
-			o.keyRight = (byte)key.GetValue("keyRight", (byte)39);
+			// Key bindings are byte-sized key codes, read back from whatever form the registry keeps
+			// them in. Defaults 37–40 are the arrow-key codes left, up, right and down.
+			o.keyHit = System.Convert.ToByte(key.GetValue("keyHit", (byte)134));
+			o.keySlice = System.Convert.ToByte(key.GetValue("keySlice", (byte)193));
+			o.keyLob = System.Convert.ToByte(key.GetValue("keyLob", (byte)194));
+			o.keyUp = System.Convert.ToByte(key.GetValue("keyUp", (byte)38));
+			o.keyDown = System.Convert.ToByte(key.GetValue("keyDown", (byte)40));
+			o.keyLeft = System.Convert.ToByte(key.GetValue("keyLeft", (byte)37));
+			o.keyRight = System.Convert.ToByte(key.GetValue("keyRight", (byte)39));
+			key.Close();
 			return o;
 		}
 		
@@ -48,6 +49,7 @@ namespace CuteTennis1{
 				key.SetValue("keyDown", (byte)keyDown);
 				key.SetValue("keyLeft", (byte)keyLeft);
 				key.SetValue("keyRight", (byte)keyRight);			
+				key.Close();
 				return true;
 			}
 			catch {return false;}

@@ -1,5 +1,5 @@
 // Stands in for OpenNETCF.Win32.Registry and RegistryKey: hands on to Microsoft.Win32.Registry,
-// saving a byte as a one-byte binary value so that it comes back as a byte.
+// which keeps an int as a number and other values, a byte among them, as their text.
 using System;
 
 namespace OpenNETCF.Win32
@@ -25,19 +25,17 @@ namespace OpenNETCF.Win32
 
         public object GetValue(string name, object defaultValue)
         {
-            object value = key.GetValue(name, defaultValue);
-            byte[] bytes = value as byte[];
-            if (bytes != null && bytes.Length == 1)
-                return bytes[0];
-            return value;
+            return key.GetValue(name, defaultValue);
         }
 
         public void SetValue(string name, object value)
         {
-            if (value is byte)
-                key.SetValue(name, new byte[] { (byte)value });
-            else
-                key.SetValue(name, value);
+            key.SetValue(name, value);
+        }
+
+        public void Close()
+        {
+            key.Close();
         }
     }
 }
