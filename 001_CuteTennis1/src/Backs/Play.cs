@@ -119,11 +119,11 @@ namespace CuteTennis1.Backs {
                     game.ball.draw(display);
                 }
             } else if (pos.X < 231) {
-                if ((pos.Y - 168) > (22*pos.X/45)) {
+                if ((pos.Y - 83) > (22*(pos.X-186)/45)) {
                     game.ball.draw(display);
                 }
             } else {
-                if ((pos.Y - 168) > (8 * pos.X/8)) {
+                if ((pos.Y - 168) > (8 * (pos.X-231)/8)) {
                     game.ball.draw(display);
                 }
             }
