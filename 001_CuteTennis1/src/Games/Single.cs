@@ -74,8 +74,8 @@ namespace CuteTennis1.Games
 			{
 				PointSystem.Base.ScoringEvents scored=PointSystem.Base.ScoringEvents.none;
 
-				// Net ball: a first-hit touch counts as a failed serve, any other as a fault, but
-				// the event is then forced to net so the net panel shows.
+				// Net ball: a first-hit touch counts as a failed serve, any other as a fault; a plain
+				// fault is shown as net, while a won game, set or match keeps its own event.
 				if(ball.hitTheNet)
 				{
 					if(ball.hitted==1)
@@ -83,7 +83,8 @@ namespace CuteTennis1.Games
 					else
 						scored=pointSys.playerFault(ball.lastHiyBy);//net
 
-					scored=PointSystem.Base.ScoringEvents.net;
+					if(scored==PointSystem.Base.ScoringEvents.fault)
+						scored=PointSystem.Base.ScoringEvents.net;
 				}
 				else if(ball.hitTheGround==1)
 				{
