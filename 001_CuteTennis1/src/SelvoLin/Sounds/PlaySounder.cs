@@ -51,7 +51,6 @@ namespace SelvoLin.Sounds {
 				// pinned.
 				GCHandle memH = GCHandle.Alloc(mem, GCHandleType.Pinned);
 				pointer = memH.AddrOfPinnedObject();
-				MessageBox.Show("allo toi? " + mem.Length.ToString() + ", p: " + pointer.ToString());
 			}
 		}
 	}

@@ -46,7 +46,8 @@ namespace SelvoLin.Sounds
                 {
                     case WOM_DONE:
                             // dwUser is 1 only for looping sounds; a finished loop buffer is
-                            // queued again while sound is on, otherwise its header is unprepared.
+                            // queued again while sound is on, otherwise its header is unprepared
+                            // and the device closed.
                             if (hdr.dwUser == 1 && wo.on)
                             {
                                 waveOutWrite(hwo, hdr, (uint)Marshal.SizeOf(hdr));
@@ -54,6 +55,7 @@ namespace SelvoLin.Sounds
                             else
                             {
                                 waveOutUnprepareHeader(hwo, hdr, (uint)Marshal.SizeOf(hdr));
+                                waveOutClose(hwo);
                             }
                         break;
                     case WOM_CLOSE:
@@ -187,16 +189,17 @@ namespace SelvoLin.Sounds
         public override bool stopAll()
         {
             Wave.WAVEHDR header;
+            bool closed = true;
             // Entries are removed only when WOM_CLOSE arrives, so the dictionary still holds them
-            // during this loop.
+            // during this loop. A device closes only once its buffers are returned and unprepared.
             foreach (int hwo in soundsPlaying.Keys)
             {
                 header = (Wave.WAVEHDR)soundsPlaying[hwo];
-                waveOutPause((IntPtr)hwo);
-                waveOutClose((IntPtr)hwo);
+                waveOutReset((IntPtr)hwo);
                 waveOutUnprepareHeader((IntPtr)hwo, header, (uint)Marshal.SizeOf(header));
+                closed &= waveOutClose((IntPtr)hwo) == Wave.MMSYSERR.NOERROR;
             }
-            return true;
+            return closed;
         }
 
         public override Base.Sound loadSound(string path, bool isFullPath)
