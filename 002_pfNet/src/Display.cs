@@ -105,11 +105,12 @@ namespace pfNet
 
 
         /// <summary>
-        /// Calling Dispose twice passes the same handle to the native destroy call twice.
+        /// The handle is cleared, so a second Dispose passes zero to the native destroy call.
         /// </summary>
         public void Dispose()
         {
             PF.display_destroy(uobj);
+            uobj = IntPtr.Zero;
         }
 
         public Surface GetBackBuffer()

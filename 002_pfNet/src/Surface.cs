@@ -25,6 +25,7 @@ namespace pfNet
         public void Dispose()
         {
             PF.surface_destroy(uobj);
+            uobj = IntPtr.Zero;
         }
 
         /// <summary>

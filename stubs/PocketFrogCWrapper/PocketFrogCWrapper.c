@@ -37,11 +37,20 @@ typedef struct { int type; union { Surf s; RectI rc; Pt p; Rast r; } u; } Obj;
 
 static Obj *tab;
 static intptr_t ntab, captab;
+static H freed; /* the last destroyed object, whose slot is taken first; each keeps the one before in u.p.x */
 
 /* New object; the table may move, so pointers into it are stale after this. */
 static Obj *add(int type, H *h)
 {
     *h = 0;
+    if (freed) {
+        Obj *o = &tab[freed - 1];
+        *h = freed;
+        freed = o->u.p.x;
+        memset(o, 0, sizeof *o);
+        o->type = type;
+        return o;
+    }
     if (ntab == captab) {
         intptr_t nc = captab ? captab * 2 : 256;
         Obj *nt = realloc(tab, nc * sizeof(Obj));
@@ -56,6 +65,7 @@ static Obj *add(int type, H *h)
 }
 
 static Obj *get(H h, int type) { return h > 0 && h <= ntab && tab[h - 1].type == type ? &tab[h - 1] : NULL; }
+static void release(H h) { tab[h - 1].type = T_FREE; tab[h - 1].u.p.x = (int32_t)freed; freed = h; }
 static Surf *surf(H h) { Obj *o = get(h, T_SURF); return o ? &o->u.s : NULL; }
 static RectI *rct(H h) { Obj *o = get(h, T_RECT); return o ? &o->u.rc : NULL; }
 static Pt *pt(H h) { Obj *o = get(h, T_POINT); return o ? &o->u.p : NULL; }
@@ -83,7 +93,7 @@ static H mksurf(int w, int h)
 }
 
 H surface_create(uint32_t width, uint32_t height) { return mksurf((int)width, (int)height); }
-void surface_destroy(H h) { Surf *s = surf(h); if (s) { free(s->px); tab[h - 1].type = T_FREE; } }
+void surface_destroy(H h) { Surf *s = surf(h); if (s) { free(s->px); release(h); } }
 uint32_t surface_getwidth(H h) { Surf *s = surf(h); return s ? s->w : 0; }
 uint32_t surface_getheight(H h) { Surf *s = surf(h); return s ? s->h : 0; }
 void surface_setcolormask(H h, int32_t mask) { Surf *s = surf(h); if (s) s->key = mask; }
@@ -510,7 +520,7 @@ void display_destroy(H h)
     XFreeGC(x->dpy, x->gc);
     XCloseDisplay(x->dpy);
     free(x);
-    tab[h - 1].type = T_FREE;
+    release(h);
 }
 
 static unsigned long chan(unsigned long mask, int v8)
