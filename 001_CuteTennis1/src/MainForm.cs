@@ -160,7 +160,7 @@ namespace CuteTennis1
 					
 					// Earned trophies sit side by side 50 pixels apart, so each later one shifts
 					// right only for the earlier ones actually won.
-					int l = 0;
+					int l = 6;
 					if(options.easyTrophy)
 						l += 50;
 					imgTrophyMedium.X = l;

@@ -46,9 +46,9 @@ namespace CuteTennis1.Balls {
         /// <param name="types">HitTypes</param>
         public void playerHit(Player player, Player.HitTypes types) {
             if (serving) {
-				MainForm.soundPlayer.play(CuteTennis1.Sounds.Sounds.hit);
-            } else {
 				MainForm.soundPlayer.play(CuteTennis1.Sounds.Sounds.hitServe);
+            } else {
+				MainForm.soundPlayer.play(CuteTennis1.Sounds.Sounds.hit);
             }
             PosOnTerrain aim = player.aim;
             hitType = player.nextHitType;

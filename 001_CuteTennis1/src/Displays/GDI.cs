@@ -35,11 +35,12 @@ namespace CuteTennis1.Displays {
 		}
 
 		public override void clear(Display.Color color) {
-			bufferGraphics.FillRectangle(new SolidBrush(
-				((GDI.Color) color).color)
+			SolidBrush brush = new SolidBrush(((GDI.Color) color).color);
+			bufferGraphics.FillRectangle(brush
 				, 0, 0
 				, bufferBmp.Width
 				, bufferBmp.Height);
+			brush.Dispose();
 		}
 
 		/// <summary>
@@ -91,8 +92,10 @@ namespace CuteTennis1.Displays {
 		}
 
 		public override void drawLineH(int x, int y, int length, Display.Color color) {
-			// A new Pen is made on each call.
-			bufferGraphics.DrawLine(new Pen(((GDI.Color) color).color), x, y, x + length, y);
+			// A new Pen is made and disposed on each call.
+			Pen pen = new Pen(((GDI.Color) color).color);
+			bufferGraphics.DrawLine(pen, x, y, x + length, y);
+			pen.Dispose();
 		}
 
 		public override void drawPixel(int x, int y, Display.Color color) {

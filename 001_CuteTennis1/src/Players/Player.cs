@@ -112,7 +112,7 @@ namespace CuteTennis1.Players
 						{
 							if(diff < normalRange)
 								return HitTypes.right;
-							else if((diff < diveRange && ball.altitude < diveHeight) || (ball is FutureBall && diff < diveRange && ball.altitude < diveHeight))
+							else if((diff < diveRange && ball.altitude < diveHeight) || (ball is FutureBall && diff < diveRange * 2 && ball.altitude < diveHeight *2))
 								return HitTypes.diveRight;
 						}
 						else
