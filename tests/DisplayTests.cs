@@ -32,7 +32,13 @@ namespace Tests
 		[Fact]
 		public void playSounderReachesTheSystemSounds()
 		{
-			Assert.True(new SelvoLin.Sounds.PlaySounder().stopAll());
+			Setup.game();
+			MainForm.options.soundsOn = true;
+			SelvoLin.Sounds.PlaySounder player = new SelvoLin.Sounds.PlaySounder();
+			System.Threading.Tasks.Task<SelvoLin.Sounds.Base.Sound> loading = System.Threading.Tasks.Task.Run(() => player.loadSound("hit.wav"));
+			Assert.True(loading.Wait(5000), "loading the sound waited on a dialog");
+			Assert.True(player.play(loading.Result));
+			Assert.True(player.stopAll());
 		}
 	}
 }

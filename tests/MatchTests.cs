@@ -86,6 +86,36 @@ namespace Tests
 		}
 
 		[Fact]
+		public void netOnGamePointWinsTheGameAndChangesServer()
+		{
+			Single game = Setup.demo(6, 3);
+			((Complex)game.pointSys).points[0] = Complex.Points.forty;
+			game.frames = 1000;
+			game.waitTo = 999;
+			game.ball.lastHiyBy = game.players[1];
+			game.ball.hitted = 2;
+			game.ball.hitTheNet = true;
+			game.doTurn();
+			Assert.Equal(1, ((Complex)game.pointSys).gamesWon[0]);
+			Assert.Equal(Images.planelsInd.game, game.panelToShow);
+			Assert.Same(game.players[1], typeof(Single).GetField("nextServer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game));
+		}
+
+		[Fact]
+		public void ballOnTheRightIsHiddenOnlyAboveTheCrowdEdge()
+		{
+			Single game = Setup.demo(6, 3);
+			game.back = new CuteTennis1.Backs.Play(game, 0);
+			int[][] shown = { new int[] {200, 200, 1}, new int[] {235, 200, 1}, new int[] {238, 150, 0} };
+			foreach(int[] at in shown)
+			{
+				game.ball.posOnTerrain = game.getPosOnTerrain(MainForm.display, MainForm.display.getPoint(at[0], at[1]));
+				game.back.draw(MainForm.display);
+				Assert.True(game.ball.drawn == (at[2] == 1), "ball at " + at[0] + ", " + at[1]);
+			}
+		}
+
+		[Fact]
 		public void ballBouncesLowerWhereItLands()
 		{
 			Ball ball = Setup.demo(6, 3).ball;

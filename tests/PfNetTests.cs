@@ -80,6 +80,16 @@ namespace Tests
         }
 
         [Fact]
+        public void SecondDisposeLeavesANewSurfaceAlone()
+        {
+            var old = new Surface(4, 4);
+            old.Dispose();
+            var surface = new Surface(8, 8);   // the stand-in hands out the freed handle again
+            old.Dispose();
+            Assert.Equal(8, surface.Width);
+        }
+
+        [Fact]
         public void RectContainsAndIntersectOnEdges()
         {
             var r = new Rect(10, 20, 30, 40);
