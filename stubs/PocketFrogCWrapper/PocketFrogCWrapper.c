@@ -1,5 +1,5 @@
 /* Plain stand-in for the handheld's native renderer library PocketFrogCWrapper.dll that pfNet
- * imports (002_pfNet/src/PF.cs), written from pfNet's calls: 5-6-5 surfaces, rects, points,
+ * imports (pfNet/src/PF.cs), written from pfNet's calls: 5-6-5 surfaces, rects, points,
  * rasterizers, images through stb_image, and displays that show their back buffer in an X window.
  * Build: gcc -shared -fPIC -O2 -o bin/libPocketFrogCWrapper.so \
  *            stubs/PocketFrogCWrapper/PocketFrogCWrapper.c -lX11 -lm
