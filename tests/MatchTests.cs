@@ -92,12 +92,12 @@ namespace Tests
 			((Complex)game.pointSys).points[0] = Complex.Points.forty;
 			game.frames = 1000;
 			game.waitTo = 999;
-			game.ball.lastHiyBy = game.players[1];
+			game.ball.lastHitBy = game.players[1];
 			game.ball.hitted = 2;
 			game.ball.hitTheNet = true;
 			game.doTurn();
 			Assert.Equal(1, ((Complex)game.pointSys).gamesWon[0]);
-			Assert.Equal(Images.planelsInd.game, game.panelToShow);
+			Assert.Equal(Images.panelsInd.game, game.panelToShow);
 			Assert.Same(game.players[1], typeof(Single).GetField("nextServer", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(game));
 		}
 

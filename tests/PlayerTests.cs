@@ -76,12 +76,12 @@ namespace Tests
 		{
 			Single game = match();
 			Local local = game.curPlayer;
-			game.ball.lastHiyBy = game.players[1];
+			game.ball.lastHitBy = game.players[1];
 			game.ball.throwFrom(System.Math.PI / 2, 13, 3, new PosOnTerrain(5, 8), 1);
 			key("down", "Return");
 			try
 			{
-				for(int i = 0; i < 60 && game.ball.lastHiyBy != local; i++)
+				for(int i = 0; i < 60 && game.ball.lastHitBy != local; i++)
 				{
 					MainForm.input.Update();
 					game.doTurn();
@@ -91,7 +91,7 @@ namespace Tests
 			{
 				key("up", "Return");
 			}
-			Assert.Same(local, game.ball.lastHiyBy);
+			Assert.Same(local, game.ball.lastHitBy);
 			Assert.True(game.ball.speedY < 0, "the ball did not go back");
 		}
 
@@ -125,7 +125,7 @@ namespace Tests
 		public void ballHitOutIsTheMachinesPoint()
 		{
 			Practice game = practice();
-			game.ball.lastHiyBy = game.curPlayer;
+			game.ball.lastHitBy = game.curPlayer;
 			game.ball.throwFrom(-System.Math.PI / 2, 20, 6, new PosOnTerrain(5, 22), 1);
 			while(game.ball.hitTheGround == 0)
 				game.doTurn();

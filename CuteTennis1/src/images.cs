@@ -30,7 +30,7 @@ namespace CuteTennis1
 		/// Indexes panelDisplays by position, so both lists must keep the same order; advantageP2
 		/// lands on panelAdvantageCpu.gif.
 		/// </summary>
-		public enum planelsInd : byte { ace = 0, advantageP1, advantageP2, cpu, deuce, fault, game, match, net, p1, Set, winner};
+		public enum panelsInd : byte { ace = 0, advantageP1, advantageP2, cpu, deuce, fault, game, match, net, p1, Set, winner};
 	
 		//all images are here
 		public static Display.Image[] characterPic;
@@ -206,7 +206,7 @@ namespace CuteTennis1
 					display.loadImage("court3.gif",false),
 				};
 				
-				// Order follows planelsInd, from ace to winner.
+				// Order follows panelsInd, from ace to winner.
 				panelDisplays=new Display.Image[] {
 					display.loadImage("panelAce.gif",false),
 					display.loadImage("panelAdvantageP1.gif",false),

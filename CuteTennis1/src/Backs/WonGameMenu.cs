@@ -13,9 +13,9 @@ namespace CuteTennis1.Backs {
         /// The base constructor leaves screenLimits unset; only the game and terrain are taken from
         /// the finished match.
         /// </summary>
-        public WonGameMenu(Play fromPlayer) {
-            game = fromPlayer.game;
-            terrain = fromPlayer.terrain;
+        public WonGameMenu(Play fromPlay) {
+            game = fromPlay.game;
+            terrain = fromPlay.terrain;
         }
         
         public override void draw(Display display){

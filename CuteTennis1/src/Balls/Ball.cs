@@ -21,7 +21,7 @@ namespace CuteTennis1.Balls {
         private double _speedZ;
         public bool drawn = false;
         public bool hitTheNet;
-        public Player lastHiyBy;
+        public Player lastHitBy;
         public PosOnTerrain lastHitTheGroundAt;
         public PosOnTerrain aimedAt;
         private const int dirtNbr = 8;
@@ -52,7 +52,7 @@ namespace CuteTennis1.Balls {
             }
             PosOnTerrain aim = player.aim;
             hitType = player.nextHitType;
-            this.lastHiyBy = player;
+            this.lastHitBy = player;
             hitted++;
             serving = false;
             // Per-HitTypes caps on horizontal (xs) and vertical (ys) speed, indexed by the enum's
@@ -181,7 +181,7 @@ namespace CuteTennis1.Balls {
             serving = true;
             hitTheNet = false;
             hitted = 0;
-            lastHiyBy = null;
+            lastHitBy = null;
             // Toss: straight up at 5.5 from the server's spot, starting at altitude 1.2.
             throwFrom(0,0,5.5,player.posOnTerrain,1.2);
         }

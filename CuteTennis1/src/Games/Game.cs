@@ -48,7 +48,7 @@ namespace CuteTennis1.Games
 
 		public PointSystem.Base pointSys;
 
-		public Images.planelsInd panelToShow;
+		public Images.panelsInd panelToShow;
 
 		/// <summary>
 		/// Index 0 and 1 follow the player's position enum cast to byte; each half's box sits on

@@ -92,16 +92,16 @@ namespace CuteTennis1.Games
 			{
 				if(!pointMade)
 				{
-					if(!aimZone[(int)(byte)ball.lastHiyBy.position].contains(ball.lastHitTheGroundAt))
+					if(!aimZone[(int)(byte)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
 					{
-						pointSys.playerFault(ball.lastHiyBy);
+						pointSys.playerFault(ball.lastHitBy);
 						pointMade=true;
 					}
-					else if(ball.lastHiyBy==curPlayer)
+					else if(ball.lastHitBy==curPlayer)
 					{
 						cheeringUntil=frames+(int)(30*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
 						MainForm.soundPlayer.play(Sounds.Sounds.cheering);
-						pointSys.playerScore(ball.lastHiyBy);
+						pointSys.playerScore(ball.lastHitBy);
 						pointMade=true;
 					}
 				}
@@ -112,11 +112,11 @@ namespace CuteTennis1.Games
 				{
 					// A second bounce from a machine ball means the local player missed it, and
 					// the point goes to the machine's last hit.
-					if(ball.lastHiyBy!=curPlayer)
+					if(ball.lastHitBy!=curPlayer)
 					{
 						cheeringUntil=frames+(int)(30*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
 						MainForm.soundPlayer.play(Sounds.Sounds.cheering);
-						pointSys.playerScore(ball.lastHiyBy);
+						pointSys.playerScore(ball.lastHitBy);
 					}
 				}
 				readyMachineToServe();
@@ -136,7 +136,7 @@ namespace CuteTennis1.Games
 				if(players[i] is Local && !players[i].hitting && !players[i].serving)
 					continue;
 				// Stops the same player hitting the ball twice in a row.
-				if(ball.lastHiyBy==players[i])
+				if(ball.lastHitBy==players[i])
 					continue;
 
 				Player.HitTypes hitType=players[i].tryToHitBall(ball);

@@ -79,9 +79,9 @@ namespace CuteTennis1.Games
 				if(ball.hitTheNet)
 				{
 					if(ball.hitted==1)
-						scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHiyBy);//fault
+						scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHitBy);//fault
 					else
-						scored=pointSys.playerFault(ball.lastHiyBy);//net
+						scored=pointSys.playerFault(ball.lastHitBy);//net
 
 					if(scored==PointSystem.Base.ScoringEvents.fault)
 						scored=PointSystem.Base.ScoringEvents.net;
@@ -92,17 +92,17 @@ namespace CuteTennis1.Games
 					// box for the server's half.
 					if(ball.hitted==1)
 					{
-						if(!serveZone[(int)(byte)ball.lastHiyBy.position].contains(ball.lastHitTheGroundAt))
-							scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHiyBy);//fault
+						if(!serveZone[(int)(byte)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
+							scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHitBy);//fault
 					}
-					else if(ball.hitted>1 && !aimZone[(int)(byte)ball.lastHiyBy.position].contains(ball.lastHitTheGroundAt))
-						scored=pointSys.playerFault(ball.lastHiyBy);//out
+					else if(ball.hitted>1 && !aimZone[(int)(byte)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
+						scored=pointSys.playerFault(ball.lastHitBy);//out
 				}
 				else if(ball.hitTheGround>=2)
 				{
 					// A second bounce gives the point to the last hitter; if only the serve was
 					// hit it is shown as an ace.
-					scored=pointSys.playerScore(ball.lastHiyBy);
+					scored=pointSys.playerScore(ball.lastHitBy);
 					if(ball.hitted==1)
 					{
 						scored=PointSystem.Base.ScoringEvents.ace;
@@ -123,19 +123,19 @@ namespace CuteTennis1.Games
 					else if(scored==PointSystem.Base.ScoringEvents.fault)
 					{
 						readyPlayerToServe(nextServer,false);
-						panelToShow=Images.planelsInd.fault;
+						panelToShow=Images.panelsInd.fault;
 						showPanelUntil=frames+30;
 					}
 					else if(scored==PointSystem.Base.ScoringEvents.ace)
 					{
 						readyPlayerToServe(nextServer,false);
-						panelToShow=Images.planelsInd.ace;
+						panelToShow=Images.panelsInd.ace;
 						showPanelUntil=frames+30;
 					}
 					else if(scored==PointSystem.Base.ScoringEvents.net)
 					{
 						readyPlayerToServe(nextServer,false);
-						panelToShow=Images.planelsInd.net;
+						panelToShow=Images.panelsInd.net;
 						showPanelUntil=frames+30;
 					}
 					else if(scored==PointSystem.Base.ScoringEvents.scored)
@@ -145,21 +145,21 @@ namespace CuteTennis1.Games
 					else if(scored==PointSystem.Base.ScoringEvents.winGame)
 					{
 						changeServer();
-						panelToShow=Images.planelsInd.game;
+						panelToShow=Images.panelsInd.game;
 						showPanelUntil=frames+30;
 						showScoreUntil=frames+90;
 					}
 					else if(scored==PointSystem.Base.ScoringEvents.winSet)
 					{
 						changeServer();
-						panelToShow=Images.planelsInd.Set;
+						panelToShow=Images.panelsInd.Set;
 						showPanelUntil=frames+30;
 						showScoreUntil=frames+150;
 					}
 					else if(scored==PointSystem.Base.ScoringEvents.winMatch)
 					{
 						changeServer();
-						panelToShow=Images.planelsInd.match;
+						panelToShow=Images.panelsInd.match;
 						showPanelUntil=frames+30;
 						showScoreUntil=frames+150;
 					}
@@ -184,7 +184,7 @@ namespace CuteTennis1.Games
 				// Only swinging or serving players may hit, and never twice in a row.
 				if(players[i].hitting || players[i].serving)
 				{
-					if(ball.lastHiyBy==players[i])
+					if(ball.lastHitBy==players[i])
 						continue;
 					Player.HitTypes hitType=players[i].tryToHitBall(ball);
 					if(hitType!=Player.HitTypes.nothing)

@@ -49,9 +49,9 @@ namespace CuteTennis1.Players {
 		/// </summary>
 		public override void doTurn() {
 			Ball ball = game.ball;
-			if(game.frames > game.waitTo && ball.lastHiyBy == this)
+			if(game.frames > game.waitTo && ball.lastHitBy == this)
 				goTo(Game.terrainWidth / 2, position == Orientation.top ? 0 : Game.terrainHeight);
-			else if(game.frames > game.waitTo && ball.lastHiyBy != null && game.frames >= reactToHitAt) {
+			else if(game.frames > game.waitTo && ball.lastHitBy != null && game.frames >= reactToHitAt) {
 				// Where the ball will cross this player's line, if it is coming this way.
 				double toX = ball.posOnTerrain.x;
 				double timeToCross = ball.speedY == 0 ? 0 : (posOnTerrain.y - ball.posOnTerrain.y) / ball.speedY;

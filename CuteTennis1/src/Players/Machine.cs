@@ -46,7 +46,7 @@ namespace CuteTennis1.Players {
 		public override void serve(Ball ball) {
 			state = State.throwing; framesOnState = 0; inStateUntil = game.frames + 10;
 			MainForm.soundPlayer.play(Sounds.Sounds.machineThrow);
-			ball.lastHiyBy = this;
+			ball.lastHitBy = this;
 			ZoneOnTerrain zone = game.aimZone[(byte)position];
 			double x = zone.left + zone.width * MainForm.random.NextDouble(), playerX = game.curPlayer.posOnTerrain.x;
 			if(aimsAt == AimsAt.player) x = playerX;
