@@ -168,13 +168,13 @@ namespace CuteTennis1
 						l += 50;
 					imgTrophyHard.X = l;
 				
-					buttons = new XyControls.XyControl[]{imgTitle, butGame, butPractice, butSounds, butExit, options.easyTrophy ? this.imgTrophyEasy as XyControls.XyControl : this.emptyControl as XyControls.XyControl, options.mediumTrophy ? this.imgTrophyMedium as XyControls.XyControl : this.emptyControl as XyControls.XyControl, options.hardTrophy ? this.imgTrophyHard as XyControls.XyControl : this.emptyControl as XyControls.XyControl};
+					buttons = new XyControls.XyControl[]{imgTitle, butGame, butPractice, butSounds, butExit, options.easyTrophy ? this.imgTrophyEasy as XyControls.XyControl : this.emptyControl, options.mediumTrophy ? this.imgTrophyMedium as XyControls.XyControl : this.emptyControl, options.hardTrophy ? this.imgTrophyHard as XyControls.XyControl : this.emptyControl};
 					
 					// Cleared before the demo picks two opponents, so the pair are always distinct
 					// characters.
 					usedChar = new bool[Images.characterPic.Length];
 					
-					game = new Games.Single(new Computer((Players.Human.Characters)(byte)getRandomOpponent(), Players.Player.Orientation.bottom, Games.Game.Difficulty.normal), new Computer((CuteTennis1.Players.Human.Characters)(byte)getRandomOpponent(), Player.Orientation.top, Games.Game.Difficulty.normal), display, 3, 6);
+					game = new Games.Single(new Computer((Human.Characters)getRandomOpponent(), Player.Orientation.bottom, Game.Difficulty.normal), new Computer((Human.Characters)getRandomOpponent(), Player.Orientation.top, Game.Difficulty.normal), display, 3, 6);
 					((Games.Single)game).won += new CuteTennis1.Games.Single.GameEvent(game_won);
 					back = new Backs.Demo(game, random.Next(Images.terrains.Length));
 					game.back = back;
@@ -221,8 +221,8 @@ namespace CuteTennis1
 					
 						// Games per set maps selection 0..4 to 2..6 and sets per match maps
 						// selection 0..2 to 1, 3 or 5, matching the switch images.
-						game = new Games.Single(new Local((Human.Characters)(byte)choosenChar, Player.Orientation.bottom, (Games.Game.Difficulty)(byte)this.butDifficulty.selection), 
-							new Computer((CuteTennis1.Players.Human.Characters)(byte)getRandomOpponent(), Player.Orientation.top, (Games.Game.Difficulty)(byte)this.butDifficulty.selection), display, switchGamesInSet.selection + 2, switchSetsInMatch.selection * 2 + 1);
+						game = new Games.Single(new Local((Human.Characters)choosenChar, Player.Orientation.bottom, (Game.Difficulty)this.butDifficulty.selection), 
+							new Computer((Human.Characters)getRandomOpponent(), Player.Orientation.top, (Game.Difficulty)this.butDifficulty.selection), display, switchGamesInSet.selection + 2, switchSetsInMatch.selection * 2 + 1);
 						((Games.Single)game).won += new CuteTennis1.Games.Single.GameEvent(game_won);
 						back = new Backs.Play(game, curMatch);
 						game.back = back;
@@ -414,7 +414,7 @@ namespace CuteTennis1
 			if(state == State.menu)
 			{
 				usedChar = new bool[Images.characterPic.Length];
-				game = new Games.Single(new Computer((Players.Human.Characters)(byte)getRandomOpponent(), Players.Player.Orientation.bottom, Games.Game.Difficulty.normal), new Computer((CuteTennis1.Players.Human.Characters)(byte)getRandomOpponent(), Player.Orientation.top, Games.Game.Difficulty.normal), display, 3, 6);
+				game = new Games.Single(new Computer((Human.Characters)getRandomOpponent(), Player.Orientation.bottom, Game.Difficulty.normal), new Computer((Human.Characters)getRandomOpponent(), Player.Orientation.top, Game.Difficulty.normal), display, 3, 6);
 				((Games.Single)game).won += new CuteTennis1.Games.Single.GameEvent(game_won);
 				back = new Backs.Demo(game, random.Next(Images.terrains.Length));
 				game.back = back;

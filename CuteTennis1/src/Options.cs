@@ -42,13 +42,13 @@ namespace CuteTennis1{
 				key.SetValue("sounds", (soundsOn ? 1 : 0));
 				// Packs the trophies into the same bitmask that load reads back.
 				key.SetValue("trophies", ((easyTrophy ? 1 : 0) | (mediumTrophy ? 2 : 0) | (hardTrophy ? 4 : 0)));
-				key.SetValue("keyHit", (byte)keyHit);
-				key.SetValue("keySlice", (byte)keySlice);
-				key.SetValue("keyLob", (byte)keyLob);
-				key.SetValue("keyUp", (byte)keyUp);
-				key.SetValue("keyDown", (byte)keyDown);
-				key.SetValue("keyLeft", (byte)keyLeft);
-				key.SetValue("keyRight", (byte)keyRight);			
+				key.SetValue("keyHit", keyHit);
+				key.SetValue("keySlice", keySlice);
+				key.SetValue("keyLob", keyLob);
+				key.SetValue("keyUp", keyUp);
+				key.SetValue("keyDown", keyDown);
+				key.SetValue("keyLeft", keyLeft);
+				key.SetValue("keyRight", keyRight);			
 				key.Close();
 				return true;
 			}

@@ -149,7 +149,7 @@ namespace CuteTennis1.Games
 		{
 			// Inverse of getPosOnDisplay: px is the depth fraction 0..1, read from the screen Y
 			// between the top and bottom corners.
-			double px=(double)(posOnScreen.Y-back.screenLimits[0].Y)/(double)(back.screenLimits[3].Y-back.screenLimits[0].Y);
+			double px=(double)(posOnScreen.Y-back.screenLimits[0].Y)/(back.screenLimits[3].Y-back.screenLimits[0].Y);
 			double camberS=(back.screenLimits[0].X-back.screenLimits[3].X)*px;
 
 			// Undoes the row widening to recover x in metres; a point left of the row edge gives a

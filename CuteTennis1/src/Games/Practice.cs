@@ -92,7 +92,7 @@ namespace CuteTennis1.Games
 			{
 				if(!pointMade)
 				{
-					if(!aimZone[(int)(byte)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
+					if(!aimZone[(int)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
 					{
 						pointSys.playerFault(ball.lastHitBy);
 						pointMade=true;

@@ -38,12 +38,12 @@ namespace CuteTennis1.Games
 			{
 				// Each player starts on the spot for its half, chosen by its position enum; the
 				// destination is set to that spot so it does not walk off.
-				players[i].posOnTerrain=posBeforeMatchStart[(int)(byte)players[i].position];
+				players[i].posOnTerrain=posBeforeMatchStart[(int)players[i].position];
 				((Human)players[i]).destination=players[i].posOnTerrain;
 			}
 
 			// p1 always serves first, without the instant placement.
-			changeServer((Player)p1,false);
+			changeServer(p1,false);
 		}
 
 
@@ -92,10 +92,10 @@ namespace CuteTennis1.Games
 					// box for the server's half.
 					if(ball.hitted==1)
 					{
-						if(!serveZone[(int)(byte)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
+						if(!serveZone[(int)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
 							scored=((PointSystem.Complex)pointSys).failedServe(ball.lastHitBy);//fault
 					}
-					else if(ball.hitted>1 && !aimZone[(int)(byte)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
+					else if(ball.hitted>1 && !aimZone[(int)ball.lastHitBy.position].contains(ball.lastHitTheGroundAt))
 						scored=pointSys.playerFault(ball.lastHitBy);//out
 				}
 				else if(ball.hitTheGround>=2)
@@ -244,7 +244,7 @@ namespace CuteTennis1.Games
 				receiver.posOnTerrain=receiver.destination;
 			}
 			// Aims away from the edges of the box, as the ball lands a little off its aim.
-			ZoneOnTerrain box=serveZone[(int)(byte)server.position];
+			ZoneOnTerrain box=serveZone[(int)server.position];
 			server.aim=new PosOnTerrain(box.left+box.width*(0.2+0.6*MainForm.random.NextDouble()),
 				box.top+box.height*(0.2+0.6*MainForm.random.NextDouble()));
 			server.nextHitType=Ball.HitType.serve;
