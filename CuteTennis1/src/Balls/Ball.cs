@@ -93,9 +93,9 @@ namespace CuteTennis1.Balls {
                 }
             }
 
-            // A ball hit below 1.067 gets extra lift: hit at 0.267, 0.8 * 2.5 = 2 is added.
-            if (1.067 - altitude > 0) {
-                speedVer += (1.067 - altitude) * 2.5;
+            // A ball hit below the net's height at the sides gets extra lift: hit at 0.267, 0.8 * 2.5 = 2 is added.
+            if (Game.netHeightSides - altitude > 0) {
+                speedVer += (Game.netHeightSides - altitude) * 2.5;
             }
             if (speedHor > xs[(int)types]) speedHor = xs[(int)types];
             else if (speedHor < -xs[(int)types]) speedHor = -xs[(int)types];

@@ -99,7 +99,7 @@ namespace CuteTennis1.Games
 					}
 					else if(ball.lastHitBy==curPlayer)
 					{
-						cheeringUntil=frames+(int)(30*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
+						cheeringUntil=frames+(int)(MainForm.wantedFramesPerSec*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
 						MainForm.soundPlayer.play(Sounds.Sounds.cheering);
 						pointSys.playerScore(ball.lastHitBy);
 						pointMade=true;
@@ -114,7 +114,7 @@ namespace CuteTennis1.Games
 					// the point goes to the machine's last hit.
 					if(ball.lastHitBy!=curPlayer)
 					{
-						cheeringUntil=frames+(int)(30*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
+						cheeringUntil=frames+(int)(MainForm.wantedFramesPerSec*(minApplauseTimeNormal+diffApplauseTimeNormal*MainForm.random.NextDouble()));
 						MainForm.soundPlayer.play(Sounds.Sounds.cheering);
 						pointSys.playerScore(ball.lastHitBy);
 					}

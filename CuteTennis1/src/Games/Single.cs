@@ -114,7 +114,7 @@ namespace CuteTennis1.Games
 				if(scored!=PointSystem.Base.ScoringEvents.none || pointSys.winner!=null)
 				{
 					// Cheer lasts 30 to 39 frames: 30 times 1 to 1.3.
-					cheeringUntil=frames+(int)(30*(1+diffApplauseTimeNormal*MainForm.random.NextDouble()));
+					cheeringUntil=frames+(int)(MainForm.wantedFramesPerSec*(minApplauseTimeSpecial+diffApplauseTimeNormal*MainForm.random.NextDouble()));
 					MainForm.soundPlayer.play(Sounds.Sounds.cheering);
 					if(pointSys.winner!=null)
 					{

@@ -35,12 +35,26 @@ namespace CuteTennis1.Players {
 		/// </summary>
 		public int[][][] stateSprites = new int[][][] {
 			new int[][] {//sprite left
-				new int[] {9, 10}, new int[] {11, 12}, new int[] {25, 25, 24, 24, 26, 26, 24, 24}, new int[] {0, 1, 2}, new int[] {6, 7, 8}, new int[] {16, 17, 18},
-				new int[] {20}, new int[] {19}, new int[] {0, 1, 1, 1, 1, 2}
+				new int[] {(int)Images.PlayersSpritesInd.runRight0, (int)Images.PlayersSpritesInd.runRight1},
+				new int[] {(int)Images.PlayersSpritesInd.runLeft0, (int)Images.PlayersSpritesInd.runLeft1},
+				new int[] {(int)Images.PlayersSpritesInd.upWaiting1, (int)Images.PlayersSpritesInd.upWaiting1, (int)Images.PlayersSpritesInd.upWaiting0, (int)Images.PlayersSpritesInd.upWaiting0, (int)Images.PlayersSpritesInd.upWaiting2, (int)Images.PlayersSpritesInd.upWaiting2, (int)Images.PlayersSpritesInd.upWaiting0, (int)Images.PlayersSpritesInd.upWaiting0},
+				new int[] {(int)Images.PlayersSpritesInd.upServe0, (int)Images.PlayersSpritesInd.upServe1, (int)Images.PlayersSpritesInd.upServe2},
+				new int[] {(int)Images.PlayersSpritesInd.upHitRight0, (int)Images.PlayersSpritesInd.upHitRight1, (int)Images.PlayersSpritesInd.upHitRight2},
+				new int[] {(int)Images.PlayersSpritesInd.upHitLeft0, (int)Images.PlayersSpritesInd.upHitLeft1, (int)Images.PlayersSpritesInd.upHitLeft2},
+				new int[] {(int)Images.PlayersSpritesInd.groundHitRight},
+				new int[] {(int)Images.PlayersSpritesInd.droundHitLeft},
+				new int[] {(int)Images.PlayersSpritesInd.upServe0, (int)Images.PlayersSpritesInd.upServe1, (int)Images.PlayersSpritesInd.upServe1, (int)Images.PlayersSpritesInd.upServe1, (int)Images.PlayersSpritesInd.upServe1, (int)Images.PlayersSpritesInd.upServe2},
 			},
 			new int[][] {//sprite right
-				new int[] {9, 10}, new int[] {11, 12}, new int[] {28, 28, 27, 27, 29, 29, 27, 27}, new int[] {3, 4, 5}, new int[] {21, 22, 23}, new int[] {13, 14, 15},
-				new int[] {20}, new int[] {19}, new int[] {3, 4, 4, 4, 4, 5},
+				new int[] {(int)Images.PlayersSpritesInd.runRight0, (int)Images.PlayersSpritesInd.runRight1},
+				new int[] {(int)Images.PlayersSpritesInd.runLeft0, (int)Images.PlayersSpritesInd.runLeft1},
+				new int[] {(int)Images.PlayersSpritesInd.downWaiting1, (int)Images.PlayersSpritesInd.downWaiting1, (int)Images.PlayersSpritesInd.downWaiting0, (int)Images.PlayersSpritesInd.downWaiting0, (int)Images.PlayersSpritesInd.downWaiting2, (int)Images.PlayersSpritesInd.downWaiting2, (int)Images.PlayersSpritesInd.downWaiting0, (int)Images.PlayersSpritesInd.downWaiting0},
+				new int[] {(int)Images.PlayersSpritesInd.downServe0, (int)Images.PlayersSpritesInd.downServe1, (int)Images.PlayersSpritesInd.downServe2},
+				new int[] {(int)Images.PlayersSpritesInd.downHitRight0, (int)Images.PlayersSpritesInd.downHitRight1, (int)Images.PlayersSpritesInd.downHitRight2},
+				new int[] {(int)Images.PlayersSpritesInd.downHitLeft0, (int)Images.PlayersSpritesInd.downHitLeft1, (int)Images.PlayersSpritesInd.downHitLeft2},
+				new int[] {(int)Images.PlayersSpritesInd.groundHitRight},
+				new int[] {(int)Images.PlayersSpritesInd.droundHitLeft},
+				new int[] {(int)Images.PlayersSpritesInd.downServe0, (int)Images.PlayersSpritesInd.downServe1, (int)Images.PlayersSpritesInd.downServe1, (int)Images.PlayersSpritesInd.downServe1, (int)Images.PlayersSpritesInd.downServe1, (int)Images.PlayersSpritesInd.downServe2},
 			},
 		};
 		
@@ -57,9 +71,9 @@ namespace CuteTennis1.Players {
 		
 		private int currentSprite {
 			get {
-				// Each sprite index is held for 5 frames and the sequence loops. With 3 sprites,
-				// framesOnState 12 gives 12/5 = 2, so the third sprite.
-				return stateSprites[(byte)position][(byte)state][(int)((framesOnState / 5) % stateSprites[(byte)position][(byte)state].Length)];
+				// Each sprite index is held for MainForm.framesPerSprite (5) frames and the sequence loops.
+				// With 3 sprites, framesOnState 12 gives 12/5 = 2, so the third sprite.
+				return stateSprites[(byte)position][(byte)state][(int)((framesOnState / MainForm.framesPerSprite) % stateSprites[(byte)position][(byte)state].Length)];
 			}
 		}
 		
@@ -116,9 +130,9 @@ namespace CuteTennis1.Players {
 						case HitTypes.diveLeft: activeState = State.diveHittingLeft; break;
 						case HitTypes.diveRight: activeState = State.diveHittingRight; break;
 					}
-					// Starting at 5 skips the first sprite of the swing (5/5 = 1) for the 10
+					// Starting at framesPerSprite skips the first sprite of the swing (5/5 = 1) for the 10
 					// frames the swing lasts.
-					framesOnState = 5;
+					framesOnState = MainForm.framesPerSprite;
 					inStateUntil = game.frames + 10;
 				}
 			}
@@ -138,7 +152,7 @@ namespace CuteTennis1.Players {
 			activeState = State.serving; framesOnState = 0;
 			// Serve lasts one full pass of the serving animation: 5 frames per sprite, with 6
 			// sprites giving 30 frames. Table 0 is used, and both tables have the same length.
-			inStateUntil = game.frames + 5 * stateSprites[0][(byte)activeState].Length;
+			inStateUntil = game.frames + MainForm.framesPerSprite * stateSprites[0][(byte)activeState].Length;
 			//give some time to throw ball up
 			ball.playerPreServe(this);
 		}

@@ -10,10 +10,10 @@ namespace CuteTennis1.Players {
 		public Display.Point[] characterSpritesCenter;
 		public enum AimsAt: byte { player, awayFromPlayer, random }; public AimsAt aimsAt;
 		/// <summary>
-		/// Each sprite is held for 5 frames and the sequence loops. stateSprites is indexed by
+		/// Each sprite is held for MainForm.framesPerSprite frames and the sequence loops. stateSprites is indexed by
 		/// State, and must be assigned before draw is called.
 		/// </summary>
-		private int currentSprite {get {return stateSprites[(byte)state][(int)((framesOnState / 5) % stateSprites[(byte)state].Length)];}}
+		private int currentSprite {get {return stateSprites[(byte)state][(int)((framesOnState / MainForm.framesPerSprite) % stateSprites[(byte)state].Length)];}}
 		public enum State: byte { waiting, throwing }; private State state;
 		public long inStateUntil, framesOnState;
 		public int[][] stateSprites;

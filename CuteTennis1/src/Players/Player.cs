@@ -90,7 +90,7 @@ namespace CuteTennis1.Players
 		{
 			// Ball position about three frames ahead (3/30 s of speedY); the player can hit only
 			// if they stand between now and then along y.
-			double ballnextPosY = ball.posOnTerrain.y + this.game.ball.speedY * 3d/ 30d;
+			double ballnextPosY = ball.posOnTerrain.y + this.game.ball.speedY * 3d / MainForm.wantedFramesPerSec;
 			if(position == Orientation.bottom ? posOnTerrain.y >= ball.posOnTerrain.y && posOnTerrain.y <= ballnextPosY : posOnTerrain.y <= ball.posOnTerrain.y && posOnTerrain.y >= ballnextPosY)
 			{
 				// While serving, a hit is allowed only once the ball is falling.

@@ -28,9 +28,9 @@ namespace CuteTennis1.PointSystem {
 		public override void draw(Displays.Display display) {
 			for(int i = 0; i < players.Length; i++) {
 				// Only one player can hold advantage, so at most one panel is drawn. The panel
-				// image index is 1 + player index.
+				// image index is advantageP1 + player index.
 				if(points[i] == Points.advantage) {
-					display.drawImage(Images.panelDisplays[1+i], widePanelX, widePanelY);
+					display.drawImage(Images.panelDisplays[(int)Images.panelsInd.advantageP1+i], widePanelX, widePanelY);
 					break;
 				}
 			}
