@@ -86,9 +86,9 @@ namespace CuteTennis1.Balls {
 
                 if (speedVerFactor > 4.754) {
                     speedVer *= 1.2;
-                } else if (hDis > 11.885) {
+                } else if (hDis > Game.terrainHeight / 2) {
                     speedHor *= 0.85;
-                } else if (hDis > 7.923333333333333) {
+                } else if (hDis > Game.terrainHeight / 3) {
                     speedHor *= 0.92;
                 }
             }

@@ -52,23 +52,23 @@ namespace CuteTennis1.Games
 
 		/// <summary>
 		/// Index 0 and 1 follow the player's position enum cast to byte; each half's box sits on
-		/// the far side of the net at 11.885, the mid-court line.
+		/// the far side of the net at terrainHeight/2, the mid-court line.
 		/// </summary>
 		public ZoneOnTerrain[] serveZone={new ZoneOnTerrain(
-							      new PosOnTerrain(5.485,11.885),
-							      new PosOnTerrain(9.59875,18.284615384615385)
+							      new PosOnTerrain(terrainWidth/2,terrainHeight/2),
+							      new PosOnTerrain(terrainWidth*7/8,terrainHeight*10/13)
 					      ),
 						      new ZoneOnTerrain(
-							      new PosOnTerrain(1.37125,5.485384615384616),
-							      new PosOnTerrain(5.485,11.885)
+							      new PosOnTerrain(terrainWidth/8,terrainHeight*3/13),
+							      new PosOnTerrain(terrainWidth/2,terrainHeight/2)
 					      )};
 		public ZoneOnTerrain[] aimZone={new ZoneOnTerrain(
-							     new PosOnTerrain(1.37125,11.885),
-							     new PosOnTerrain(9.59875,23.77)
+							     new PosOnTerrain(terrainWidth/8,terrainHeight/2),
+							     new PosOnTerrain(terrainWidth*7/8,terrainHeight)
 					     ),
 						     new ZoneOnTerrain(
-							     new PosOnTerrain(1.37125,0),
-							     new PosOnTerrain(9.59875,11.885)
+							     new PosOnTerrain(terrainWidth/8,0),
+							     new PosOnTerrain(terrainWidth*7/8,terrainHeight/2)
 					     )};
 
 		/// <summary>

@@ -43,20 +43,20 @@ namespace CuteTennis1.Games
 		/// aimZone still sees the base arrays.
 		/// </summary>
 		public ZoneOnTerrain[] serveZone={new ZoneOnTerrain(
-							      new PosOnTerrain(5.485,11.885),
-							      new PosOnTerrain(9.59875,18.284615384615385)
+							      new PosOnTerrain(terrainWidth/2,terrainHeight/2),
+							      new PosOnTerrain(terrainWidth*7/8,terrainHeight*10/13)
 					      ),
 						      new ZoneOnTerrain(
-							      new PosOnTerrain(1.37125,5.485384615384616),
-							      new PosOnTerrain(5.485,11.885)
+							      new PosOnTerrain(terrainWidth/8,terrainHeight*3/13),
+							      new PosOnTerrain(terrainWidth/2,terrainHeight/2)
 					      )};
 		public ZoneOnTerrain[] aimZone={new ZoneOnTerrain(
-							     new PosOnTerrain(1.37125,11.885),
-							     new PosOnTerrain(9.59875,23.77)
+							     new PosOnTerrain(terrainWidth/8,terrainHeight/2),
+							     new PosOnTerrain(terrainWidth*7/8,terrainHeight)
 					     ),
 						     new ZoneOnTerrain(
-							     new PosOnTerrain(1.37125,0),
-							     new PosOnTerrain(9.59875,11.885)
+							     new PosOnTerrain(terrainWidth/8,0),
+							     new PosOnTerrain(terrainWidth*7/8,terrainHeight/2)
 					     )};
 
 		public void readyMachineToServe()

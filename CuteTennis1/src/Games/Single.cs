@@ -19,12 +19,12 @@ namespace CuteTennis1.Games
 
 		public event GameEvent won;
 
-		private PosOnTerrain[] posServing={new PosOnTerrain(1.8283333333333334,-2.377),
-							  new PosOnTerrain(9.141666666666667,26.147)};
-		private PosOnTerrain[] posWaitingForService={new PosOnTerrain(1.8283333333333334,2.377),
-								    new PosOnTerrain(9.141666666666667,21.393)};
-		private PosOnTerrain[] posBeforeMatchStart={new PosOnTerrain(1.8283333333333334,2.377),
-								  new PosOnTerrain(9.141666666666667,21.393)};
+		private PosOnTerrain[] posServing={new PosOnTerrain(terrainWidth/6,-terrainHeight/10),
+							  new PosOnTerrain(terrainWidth*5/6,terrainHeight*11/10)};
+		private PosOnTerrain[] posWaitingForService={new PosOnTerrain(terrainWidth/6,terrainHeight/10),
+								    new PosOnTerrain(terrainWidth*5/6,terrainHeight*9/10)};
+		private PosOnTerrain[] posBeforeMatchStart={new PosOnTerrain(terrainWidth/6,terrainHeight/10),
+								  new PosOnTerrain(terrainWidth*5/6,terrainHeight*9/10)};
 
 		public Single(Human p1,Human p2,Display display,int gamesPerSet,int setsPerMatch)
 		{	

@@ -2,6 +2,7 @@ using System;
 using CuteTennis1.Balls;
 using CuteTennis1.Displays;
 using CuteTennis1.Objects;
+using CuteTennis1.Games;
 
 namespace CuteTennis1.Players
 {
@@ -135,7 +136,7 @@ namespace CuteTennis1.Players
 			{
 				// Back-court limits in court y units; the top player's end is near y 0, the bottom
 				// player's end has larger y.
-				return position == Orientation.bottom && posOnTerrain.y > 20.374285714285715d || position == Orientation.top && posOnTerrain.y < 3.3957142857142855d;
+				return position == Orientation.bottom && posOnTerrain.y > Game.terrainHeight*6/7 || position == Orientation.top && posOnTerrain.y < Game.terrainHeight/7;
 			}
 		}
 
