@@ -98,8 +98,7 @@ namespace pfNet
 
 
         /// <summary>
-        /// Right and bottom here are width and height, not width-1 and height-1 as in
-        /// Display.Update.
+        /// Right and bottom here are width and height, as in Display.Update.
         /// </summary>
         public Rect rect
         {

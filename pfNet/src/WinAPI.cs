@@ -20,7 +20,6 @@ namespace pfNet
             // Saves the current capture owner so it can be put back after the probe.
             IntPtr hAddr = WinAPI.GetCapture();
             ctrl.Capture = true;
-            IntPtr hCaptureWnd = WinAPI.GetCapture();
             // Release comes before SetCapture, so the earlier owner gets capture back last.
             ctrl.Capture = false;
             WinAPI.SetCapture(hAddr);

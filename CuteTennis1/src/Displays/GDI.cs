@@ -4,7 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 
 namespace CuteTennis1.Displays {
-	public partial class GDI:Display {
+	public class GDI:Display {
 		private System.Drawing.Graphics screenGraphics;
 		private System.Drawing.Graphics bufferGraphics;
 		private Bitmap bufferBmp;
@@ -154,7 +154,7 @@ namespace CuteTennis1.Displays {
 			}
 		}
 
-		public partial class Rectangle : Display.Rectangle {
+		public class Rectangle : Display.Rectangle {
 			public System.Drawing.Rectangle rect;
 
 			public Rectangle(int x, int y, int width, int height) {

@@ -11,7 +11,7 @@ namespace CuteTennis1.Games
 	/// Summary description for Single.
 	/// </summary>
 	///
-	public partial class Single:Game
+	public class Single:Game
 	{
 		private Player nextServer=null;
 

@@ -1,5 +1,5 @@
 namespace CuteTennis1.PointSystem {
-	public partial class Complex: Base {
+	public class Complex: Base {
 		public int gamesInSet, setsInMatch,
 			curGame, curSet;
 		/// <summary>

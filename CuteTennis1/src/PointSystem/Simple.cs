@@ -2,7 +2,7 @@ using CuteTennis1.Displays;
 using CuteTennis1.Players;
 
 namespace CuteTennis1.PointSystem {
-	public partial class Simple: Base {
+	public class Simple: Base {
 		private int[] points;
 
 		public Simple(Player[] players) {

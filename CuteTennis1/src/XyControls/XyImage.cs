@@ -17,8 +17,6 @@ namespace CuteTennis1.XyControls
             this.Width = image.width;
             this.Height = image.height;
             this.images = image;
-            // Here rectangle is the field itself, so it stays null and draw uses the whole image.
-            this.rectangle = rectangle;
         }
 
         public XyImage(int X, int Y, Display.Image image, Display.Rectangle rectangle)
