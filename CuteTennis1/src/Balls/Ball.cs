@@ -93,7 +93,8 @@ namespace CuteTennis1.Balls {
                 }
             }
 
-            // A ball hit below the net's height at the sides gets extra lift: hit at 0.267, 0.8 * 2.5 = 2 is added.
+            // A ball hit below the net's height at the sides (1.067) gets extra lift: hit at 0.267,
+            // 0.8 * 2.5 = 2 is added.
             if (Game.netHeightSides - altitude > 0) {
                 speedVer += (Game.netHeightSides - altitude) * 2.5;
             }
